@@ -1,0 +1,11 @@
+using System;
+using Velvotra.Veldelio.DomainValues.Commons.Entities;
+
+namespace Velvotra.Veldelio.DomainValues.Commons.Contracts
+{
+    [Serializable]
+    public class DomainValueSaveResponse
+    {
+        public virtual DomainValue DomainValue { get; set; }
+    }
+}

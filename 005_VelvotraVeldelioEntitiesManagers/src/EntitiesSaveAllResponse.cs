@@ -1,0 +1,9 @@
+using System;
+
+namespace Velvotra.Veldelio.EntitiesManagers.Commons.Contracts
+{
+    [Serializable]
+    public class EntitiesSaveAllResponse  : EntityFindResponse
+    {
+    }
+}
