@@ -8,6 +8,7 @@ namespace Velvotra.Veldelio.BusinessComponents.UserTypes
     using System.Data.Common;
     using System.Linq;
     using NHibernate;
+    using NHibernate.Engine;
     using NHibernate.SqlTypes;
     using NHibernate.UserTypes;
 
@@ -86,7 +87,7 @@ namespace Velvotra.Veldelio.BusinessComponents.UserTypes
             return 0;
         }
 
-        public object NullSafeGet(IDataReader rs, string[] names, object owner)
+        public object NullSafeGet(DbDataReader rs, string[] names, ISessionImplementor session, object owner)
         {
             if (names.Length != 1)
             {
@@ -95,7 +96,7 @@ namespace Velvotra.Veldelio.BusinessComponents.UserTypes
             }
 
             // Retrieve value.
-            var values = NHibernateUtil.String.NullSafeGet(rs, names[0]) as string;
+            var values = NHibernateUtil.String.NullSafeGet(rs, names[0], session) as string;
 
             if (values != null)
             {
@@ -109,7 +110,7 @@ namespace Velvotra.Veldelio.BusinessComponents.UserTypes
             return null;
         }
 
-        public void NullSafeSet(IDbCommand cmd, object value, int index)
+        public void NullSafeSet(DbCommand cmd, object value, int index, ISessionImplementor session)
         {
             var parameter = (DbParameter)cmd.Parameters[index];
 

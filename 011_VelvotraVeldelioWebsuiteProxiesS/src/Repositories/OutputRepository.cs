@@ -2,7 +2,6 @@ using Velvotra.Veldelio.BusinessComponents.Repositories;
 using System.Collections.Generic;
 using Velvotra.Veldelio.Websuite.Proxies.Commons.Entities;
 using NHibernate;
-using Velvotra.Veldelio.Websuite.Proxies.Commons.Entities.Base;
 using NHibernate.Criterion;
 namespace Velvotra.Veldelio.Websuite.Proxies.Server.BusinessComponents.Repositories
 {
