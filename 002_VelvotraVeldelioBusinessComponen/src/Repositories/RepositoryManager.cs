@@ -3,6 +3,7 @@ namespace Velvotra.Veldelio.BusinessComponents.Repositories
     #region Using
 
     using System.Collections.Generic;
+    using System.Linq;
     using Common.Logging;
     using Spring.Objects.Factory.Config;
     #endregion
@@ -63,9 +64,10 @@ namespace Velvotra.Veldelio.BusinessComponents.Repositories
         {
             if (instance is IRepository)
             {
-                // The last interface in GetInterfaces order is used as the key; that order is not
-                // guaranteed.
-                var interfaces = instance.GetType().GetInterfaces();
+                // The key is the most derived interface, one that no other interface of the type
+                // extends (IControlRepository, not IRepository), whatever the GetInterfaces order.
+                var allInterfaces = instance.GetType().GetInterfaces();
+                var interfaces = allInterfaces.Where(g => !allInterfaces.Any(other => other != g && g.IsAssignableFrom(other))).ToArray();
                 // Dictionary.Add throws ArgumentException when two repositories resolve to the
                 // same key.
                 if (interfaces != null && interfaces.Length > 0)
