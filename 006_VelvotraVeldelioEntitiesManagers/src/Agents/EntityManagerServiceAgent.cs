@@ -1,5 +1,5 @@
 using System;
-using Microsoft.Practices.Unity;
+using Unity;
 using Velvotra.Veldelio.UI.Agents;
 using Velvotra.Veldelio.UI.EventBroker;
 using Velvotra.Veldelio.EntitiesManagers.Commons.Contracts;
@@ -47,7 +47,7 @@ namespace Velvotra.Veldelio.EntitiesManagers.Presentation.Agents
 		/// Injected by Unity after construction; until it is set, any callback that publishes would
 		/// dereference a null aggregator.
 		/// </summary>
-		[Microsoft.Practices.Unity.DependencyAttribute]
+		[Unity.DependencyAttribute]
 		public Velvotra.Veldelio.UI.EventBroker.IEventAggregator EventAggregator
 		{
 			get

@@ -1,5 +1,4 @@
 using System;
-using Velvotra.Veldelio.UI.Scn.Kernel;
 using Velvotra.Veldelio.UI.Agents;
 using Velvotra.Veldelio.EntitiesManagers.Commons.Contracts;
 

@@ -5,8 +5,7 @@ using Velvotra.Veldelio.UI.Commands;
 using Velvotra.Veldelio.UI.ViewModels;
 using Velvotra.Veldelio.EntitiesManagers.Commons.Contracts;
 using Velvotra.Veldelio.EntitiesManagers.Presentation.Agents;
-using ScnTopic=Velvotra.Veldelio.UI.Scn.Topic;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Velvotra.Veldelio.UI.Navigations;
 
 namespace Velvotra.Veldelio.EntitiesManagers.Presentation.ViewModels

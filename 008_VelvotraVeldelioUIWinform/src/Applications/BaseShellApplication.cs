@@ -1,7 +1,8 @@
 using System;
 using System.Windows.Forms;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
+using CommonServiceLocator;
+using Unity;
+using Unity.Lifetime;
 using Velvotra.Veldelio.UI.Actions;
 using Velvotra.Veldelio.UI.EventBroker;
 using Velvotra.Veldelio.UI.Logger;

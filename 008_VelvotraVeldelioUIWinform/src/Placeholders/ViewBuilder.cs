@@ -1,7 +1,7 @@
 using System;
 using System.Reflection;
 using System.Windows.Forms;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Velvotra.Veldelio.UI.Placeholders;
 using Velvotra.Veldelio.UI.Services;
 
