@@ -123,10 +123,14 @@ namespace Velvotra.Veldelio.EntitiesManagers.Presentation.ViewModels
         }
 
         /// <summary>
-        /// Cancel reloads through Refresh, the same path as the refresh command.
+        /// Cancel drops the pending changes, then reloads through Refresh, the same path as the
+        /// refresh command.
         /// </summary>
         public virtual void Cancel()
         {
+            deletedObject.Clear();
+            insertedObject.Clear();
+            updatedObject.Clear();
             Refresh();
         }
 

@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Unity;
+using Velvotra.Veldelio.DomainValues.Commons.Entities;
+using Velvotra.Veldelio.EntitiesManagers.Commons.Contracts;
+using Velvotra.Veldelio.EntitiesManagers.Presentation.ViewModels;
+using Velvotra.Veldelio.Tests.Server;
+using Velvotra.Veldelio.UI.Modules;
+using Velvotra.Veldelio.UI.Navigations;
+using Xunit;
+using Agent = Velvotra.Veldelio.EntitiesManagers.Presentation.Agents.EntityManagerServiceAgent;
+
+namespace Velvotra.Veldelio.Tests.Client
+{
+    /// <summary>
+    /// The entity screen's view model, built by the container and navigated with "Type", on a
+    /// test thread whose synchronization context runs the agent's callbacks when pumped.
+    /// </summary>
+    [Collection("Database")]
+    public class EntityGridViewModelTests : IDisposable
+    {
+        private readonly PumpedContext context = new PumpedContext();
+
+        private readonly IEntityManagerService service = Database.Server.EntityManagerService;
+
+        public EntityGridViewModelTests()
+        {
+            Database.Clear("Tagged", "DomainValue");
+        }
+
+        public void Dispose()
+        {
+            context.Dispose();
+        }
+
+        private EntityGridViewModel Open(Type type)
+        {
+            var viewModel = Client.Container.Resolve<EntityGridViewModel>();
+            viewModel.Navigate(new NavigationContext { Parameters = { { "Type", type } } });
+            viewModel.Configure();
+            context.PumpUntil(() => viewModel.DataModel != null);
+            return viewModel;
+        }
+
+        private void Reloaded(EntityGridViewModel viewModel, object before)
+        {
+            context.PumpUntil(() => viewModel.DataModel != before);
+        }
+
+        private List<string> StoredCodes()
+        {
+            return service.Find(new EntityFindRequest { Type = typeof(DomainValue) }).Entities.Cast<DomainValue>().Select(g => g.Code).OrderBy(g => g).ToList();
+        }
+
+        [Fact]
+        public void OpeningLoadsTheRowsAsAListOfTheTypeAndTheDependencies()
+        {
+            var kind = new DomainValue { Code = "K" };
+            service.Save(new EntitySaveRequest { Entity = kind });
+            service.Save(new EntitySaveRequest { Entity = new Tagged { Kind = kind } });
+
+            var viewModel = Open(typeof(Tagged));
+
+            var rows = Assert.IsType<List<Tagged>>(viewModel.DataModel);
+            Assert.Equal("K", Assert.Single(rows).Kind.Code);
+            Assert.Equal(kind.Id, ((DomainValue)Assert.Single((IList<object>)viewModel.Dependencies["Kind"])).Id);
+        }
+
+        [Fact]
+        public void ValidSendsTheAddedUpdatedAndDeletedRowsInOneSaveAllThenReloads()
+        {
+            service.Save(new EntitySaveRequest { Entity = new DomainValue { Code = "EDIT" } });
+            service.Save(new EntitySaveRequest { Entity = new DomainValue { Code = "GONE" } });
+            var viewModel = Open(typeof(DomainValue));
+            var rows = (List<DomainValue>)viewModel.DataModel;
+            var saveAlls = 0;
+            Client.EventAggregator.GetTopic<EntitiesSaveAllResponse>(Agent.TOPIC_ENTITYMANAGERSERVICEAGENT_SAVEALL_RETURN).Subscribe(g => saveAlls++);
+
+            viewModel.Current = new DomainValue { Code = "NEW" };
+            viewModel.Add();
+            viewModel.Current = rows.Single(g => g.Code == "EDIT");
+            ((DomainValue)viewModel.Current).Code = "EDITED";
+            viewModel.Update();
+            viewModel.Current = rows.Single(g => g.Code == "GONE");
+            viewModel.Delete();
+            Assert.True(viewModel.CanValid());
+            viewModel.Valid();
+            Reloaded(viewModel, rows);
+
+            Assert.Equal(1, saveAlls);
+            Assert.Equal(new[] { "EDITED", "NEW" }, StoredCodes());
+            Assert.Equal(new[] { "EDITED", "NEW" }, ((List<DomainValue>)viewModel.DataModel).Select(g => g.Code).OrderBy(g => g));
+            Assert.False(viewModel.CanValid());
+        }
+
+        [Fact]
+        public void CancelReloadsTheStoredRowsAndDropsThePendingChanges()
+        {
+            service.Save(new EntitySaveRequest { Entity = new DomainValue { Code = "KEEP" } });
+            var viewModel = Open(typeof(DomainValue));
+            var rows = (List<DomainValue>)viewModel.DataModel;
+            viewModel.Current = rows[0];
+            rows[0].Code = "CHANGED";
+            viewModel.Update();
+
+            viewModel.Cancel();
+            Reloaded(viewModel, rows);
+
+            Assert.Equal("KEEP", ((List<DomainValue>)viewModel.DataModel).Single().Code);
+            Assert.False(viewModel.CanCancel());
+            viewModel.Valid();
+            Assert.Equal(new[] { "KEEP" }, StoredCodes());
+        }
+
+        [Fact]
+        public void AReplyItDidNotWaitForIsIgnored()
+        {
+            var viewModel = Open(typeof(DomainValue));
+            var rows = viewModel.DataModel;
+
+            Client.EventAggregator.GetTopic<EntityFindResponse>(Agent.TOPIC_ENTITYMANAGERSERVICEAGENT_FIND_RETURN).Publish(
+                new EntityFindResponse { Id = Guid.NewGuid(), Dependencies = new Dependency[0], Entities = new object[] { new DomainValue() } });
+
+            Assert.Same(rows, viewModel.DataModel);
+        }
+    }
+
+    public class ModuleManagerTests
+    {
+        [Fact]
+        public void RunInitializesTheModulesListedInTheConfig()
+        {
+            Client.Container.Resolve<IModuleManager>().Run();
+
+            Assert.True(Client.Container.IsRegistered<ProbeModule>("ProbeModule"));
+        }
+    }
+}
