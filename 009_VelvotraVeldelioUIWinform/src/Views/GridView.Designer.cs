@@ -214,8 +214,8 @@ namespace Velvotra.Veldelio.UI.Winform.Views {
             // printableComponentLink
             // 
             this.printableComponentLink.ImageCollection.ImageStream = ((DevExpress.Utils.ImageCollectionStreamer)(resources.GetObject("printableComponentLink.ImageCollection.ImageStream")));
-            this.printableComponentLink.PrintingSystem = null;
-            this.printableComponentLink.PrintingSystemBase = null;
+            this.printableComponentLink.PrintingSystem = this.printingSystem;
+            this.printableComponentLink.PrintingSystemBase = this.printingSystem;
             // 
             // popupMenu
             // 

@@ -6,11 +6,9 @@ using Velvotra.Veldelio.UI.Winform.Properties;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Base.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrintingLinks;
 using GridView = DevExpress.XtraGrid.Views.Grid.GridView;
 using DevExpress.XtraEditors;
 namespace Velvotra.Veldelio.UI.Winform.Views {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Velvotra.Veldelio.UI.Menus
+namespace Velvotra.Veldelio.UI
 {
     /// <summary>
     /// A menu entry: its caption, what choosing it does, and its own entries.
@@ -19,7 +19,10 @@ namespace Velvotra.Veldelio.UI.Menus
 
         public IList<MenuItem> Children { get; set; }
     }
+}
 
+namespace Velvotra.Veldelio.UI.Menus
+{
     /// <summary>
     /// Adds menu entries to the shell's menu.
     /// </summary>

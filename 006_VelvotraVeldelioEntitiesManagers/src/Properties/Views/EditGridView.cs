@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using DevExpress.Data.Filtering;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
@@ -16,11 +15,11 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrintingLinks;
 using Velvotra.Veldelio.EntitiesManagers.Presentation.ViewModels;
 using Velvotra.Veldelio.UI.ViewModels;
 using Velvotra.Veldelio.UI.Winform.UserControls;
 using Velvotra.Veldelio.UI.Winform.Views;
+using GridView = DevExpress.XtraGrid.Views.Grid.GridView;
 
 namespace Velvotra.Veldelio.EntitiesManagers.Presentation.Properties.Views
 {
