@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Linq;
 using NHibernate.Cfg;
+using Velvotra.Veldelio.Shell;
 using Velvotra.Veldelio.Commons.Types;
 using Velvotra.Veldelio.DomainValues.Commons.Entities;
 using Velvotra.Veldelio.EntitiesManagers.Commons.Contracts;

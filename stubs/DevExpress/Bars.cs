@@ -128,12 +128,21 @@ namespace DevExpress.XtraBars
             }
         }
 
+        /// <summary>
+        /// What an item without a caption shows, its glyphs being blank: its Name without the
+        /// item kind, such as "Print" for "printBarButtonItem".
+        /// </summary>
+        private string NameCaption()
+        {
+            var name = (Name ?? string.Empty).Replace("BarButtonItem", string.Empty);
+            return name.Length == 0 ? name : char.ToUpperInvariant(name[0]) + name.Substring(1);
+        }
+
         private void Update()
         {
             foreach (var item in shown)
             {
-                // An item without a caption is named by its Name, since the stand-in's glyphs are blank.
-                item.Text = string.IsNullOrEmpty(Caption) ? Name : Caption;
+                item.Text = string.IsNullOrEmpty(Caption) ? NameCaption() : Caption;
                 item.Image = Glyph;
                 item.Enabled = Enabled;
                 item.Visible = Visibility == BarItemVisibility.Always;

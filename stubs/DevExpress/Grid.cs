@@ -1,9 +1,11 @@
 // Stand-in for DevExpress.XtraGrid (no registry serves DevExpress), built on a WinForms
-// DataGridView: GridControl shows its DataSource (a list or a BindingSource) with one column per
-// public property of the row type, and its GridView gives the rows, selection, focus, hit tests,
-// the new-item row, editing, deleting, copying and the events the views use. A row handle is the
-// row's index; the new-item row has GridControl.NewItemRowHandle.
+// DataGridView in unbound mode: GridControl shows its DataSource (a list or a BindingSource) with
+// one column per public property of the row type, and its GridView gives the rows, selection,
+// focus, hit tests, the new-item row, editing (values are written to the row objects, a row is
+// posted when left), deleting, copying and the events the views use. A row handle is the row's
+// index; the new-item row has GridControl.NewItemRowHandle.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -100,7 +102,7 @@ namespace DevExpress.XtraGrid
         public IList<string> GetPrintLines()
         {
             var lines = new List<string> { string.Join("\t", MainView.Columns.Select(g => g.FieldName)) };
-            lines.AddRange(Grid.Rows.Cast<DataGridViewRow>().Where(g => !g.IsNewRow && g.Visible).Select(MainView.RowText));
+            lines.AddRange(MainView.PrintedRows().Select(MainView.RowText));
             return lines;
         }
 
@@ -150,12 +152,13 @@ namespace DevExpress.XtraGrid.Columns
         private readonly GridView view;
         private RepositoryItem columnEdit;
 
-        internal GridColumn(GridView view, string fieldName, Type columnType)
+        internal GridColumn(GridView view, PropertyDescriptor property)
         {
             this.view = view;
-            FieldName = fieldName;
-            Name = "col" + fieldName;
-            ColumnType = columnType;
+            Property = property;
+            FieldName = property.Name;
+            Name = "col" + property.Name;
+            ColumnType = property.PropertyType;
             OptionsColumn = new OptionsColumn(this);
             OptionsFilter = new OptionsColumnFilter();
             Shown = new DataGridViewTextBoxColumn();
@@ -198,11 +201,14 @@ namespace DevExpress.XtraGrid.Columns
                 {
                     view.GridControl.Grid.Columns.RemoveAt(index);
                     view.GridControl.Grid.Columns.Insert(index, pick);
+                    view.ShowValues(this);
                 }
             }
         }
 
         internal DataGridViewColumn Shown { get; private set; }
+
+        internal PropertyDescriptor Property { get; private set; }
 
         public void BestFit()
         {
@@ -214,14 +220,13 @@ namespace DevExpress.XtraGrid.Columns
 
         internal void Apply()
         {
-            Shown.ReadOnly = !OptionsColumn.AllowEdit;
+            Shown.ReadOnly = !OptionsColumn.AllowEdit || Property.IsReadOnly;
         }
 
         private void Fill()
         {
             Shown.Name = Name;
             Shown.HeaderText = FieldName;
-            Shown.DataPropertyName = FieldName;
             Shown.ValueType = ColumnType;
             Apply();
         }
@@ -376,9 +381,13 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridView : ColumnView
     {
-        private readonly HashSet<int> editedRows = new HashSet<int>();
-        private int addedRow = -1;
-        private int focusedRow = -1;
+        private static readonly object NewItemRowMarker = new object();
+        private PropertyDescriptorCollection properties = new PropertyDescriptorCollection(null);
+        private IList rows;
+        private object newItem;
+        private int editedRow = -1;
+        private int currentRow = -1;
+        private bool filling;
 
         public GridView(GridControl gridControl)
         {
@@ -388,17 +397,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             OptionsBehavior = new GridOptionsBehavior(this);
             var grid = gridControl.Grid;
             grid.DataError += (sender, e) => e.ThrowException = false;
-            grid.CurrentCellChanged += (sender, e) => OnFocusChanged();
-            grid.RowsAdded += (sender, e) => Raise(RowCountChanged);
-            grid.UserAddedRow += (sender, e) => addedRow = e.Row.Index - 1;
-            grid.RowsRemoved += (sender, e) => Raise(RowCountChanged);
-            grid.CellValueChanged += (sender, e) => OnCellValueChanged(e.RowIndex);
-            grid.RowValidating += (sender, e) => OnRowValidating(e);
-            grid.RowValidated += (sender, e) => OnRowValidated(e.RowIndex);
-            grid.CellBeginEdit += (sender, e) => Raise(ShowingEditor, e);
+            grid.CurrentCellChanged += (sender, e) => OnCurrentCellChanged();
+            grid.CellValueChanged += (sender, e) => OnCellValueChanged(e.RowIndex, e.ColumnIndex);
+            grid.CellBeginEdit += (sender, e) => OnShowingEditor(e);
             grid.CellMouseClick += (sender, e) => OnCellMouseClick(e);
-            grid.MouseUp += (sender, e) => Raise(MouseUp, new MouseEventArgs(e.Button, e.Clicks, ToControl(e.Location).X, ToControl(e.Location).Y, e.Delta));
+            grid.MouseUp += (sender, e) => OnMouseUp(e);
             grid.DoubleClick += (sender, e) => Raise(DoubleClick);
+            grid.Validating += (sender, e) => Post();
             gridControl.FilterBox.TextChanged += (sender, e) => ApplyFilter();
         }
 
@@ -430,7 +435,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public int RowCount
         {
-            get { return Rows.Count(); }
+            get { return DataRows.Count(); }
         }
 
         public int FocusedRowHandle
@@ -442,25 +447,31 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             set
             {
-                var grid = GridControl.Grid;
-                var index = value == GridControl.NewItemRowHandle ? grid.NewRowIndex : value;
-                if (index >= 0 && index < grid.Rows.Count)
+                var row = Row(value);
+                if (row != null)
                 {
-                    grid.CurrentCell = grid.Rows[index].Cells.Cast<DataGridViewCell>().FirstOrDefault(g => g.Visible);
+                    GridControl.Grid.CurrentCell = row.Cells.Cast<DataGridViewCell>().FirstOrDefault(g => g.Visible);
                 }
             }
         }
 
-        private IEnumerable<DataGridViewRow> Rows
+        private IEnumerable<DataGridViewRow> DataRows
         {
-            get { return GridControl.Grid.Rows.Cast<DataGridViewRow>().Where(g => !g.IsNewRow); }
+            get { return GridControl.Grid.Rows.Cast<DataGridViewRow>().Where(g => g.Tag != NewItemRowMarker); }
         }
 
+        private bool NewItemRowShown
+        {
+            get { return OptionsBehavior.Editable && OptionsBehavior.AllowAddRows == DefaultBoolean.True && OptionsView.NewItemRowPosition != NewItemRowPosition.None && rows != null; }
+        }
+
+        /// <summary>
+        /// The row object; for the new-item row, the object being typed into it, if any.
+        /// </summary>
         public override object GetRow(int rowHandle)
         {
-            var grid = GridControl.Grid;
-            var index = rowHandle == GridControl.NewItemRowHandle ? (addedRow >= 0 ? addedRow : grid.NewRowIndex) : rowHandle;
-            return index >= 0 && index < grid.Rows.Count ? grid.Rows[index].DataBoundItem : null;
+            var row = Row(rowHandle);
+            return row == null ? null : row.Tag == NewItemRowMarker ? newItem : row.Tag;
         }
 
         public object GetFocusedRow()
@@ -470,14 +481,15 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public int[] GetSelectedRows()
         {
-            return GridControl.Grid.SelectedRows.Cast<DataGridViewRow>().Where(g => !g.IsNewRow).Select(g => g.Index).OrderBy(g => g).ToArray();
+            return GridControl.Grid.SelectedRows.Cast<DataGridViewRow>().Where(g => g.Tag != NewItemRowMarker).Select(g => g.Index).OrderBy(g => g).ToArray();
         }
 
         public void SelectRow(int rowHandle)
         {
-            if (rowHandle >= 0 && rowHandle < GridControl.Grid.Rows.Count)
+            var row = Row(rowHandle);
+            if (row != null)
             {
-                GridControl.Grid.Rows[rowHandle].Selected = true;
+                row.Selected = true;
             }
         }
 
@@ -487,14 +499,18 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         /// <summary>
-        /// Removes the selected rows from the grid and from its list.
+        /// Removes the selected rows from the grid and their objects from the list.
         /// </summary>
         public void DeleteSelectedRows()
         {
+            editedRow = -1;
             foreach (var index in GetSelectedRows().Reverse())
             {
+                rows.Remove(GridControl.Grid.Rows[index].Tag);
                 GridControl.Grid.Rows.RemoveAt(index);
             }
+
+            Raise(RowCountChanged);
         }
 
         /// <summary>
@@ -503,16 +519,16 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// </summary>
         public void CopyToClipboard()
         {
-            var rows = GetSelectedRows().Select(g => RowText(GridControl.Grid.Rows[g])).ToArray();
-            if (rows.Length > 0)
+            var selected = GetSelectedRows().Select(g => RowText(GridControl.Grid.Rows[g])).ToArray();
+            if (selected.Length > 0)
             {
-                Clipboard.SetText(string.Join(Environment.NewLine, rows));
+                Clipboard.SetText(string.Join(Environment.NewLine, selected));
             }
         }
 
         public string GetRowCellDisplayText(int rowHandle, GridColumn column)
         {
-            var value = GridControl.Grid.Rows[rowHandle].Cells[column.Shown.Index].FormattedValue;
+            var value = Row(rowHandle).Cells[column.Shown.Index].FormattedValue;
             return value == null ? string.Empty : value.ToString();
         }
 
@@ -554,35 +570,62 @@ namespace DevExpress.XtraGrid.Views.Grid
             return string.Join("\t", row.Cells.Cast<DataGridViewCell>().Select(g => g.FormattedValue == null ? string.Empty : g.FormattedValue.ToString()));
         }
 
+        internal IEnumerable<DataGridViewRow> PrintedRows()
+        {
+            return DataRows.Where(g => g.Visible);
+        }
+
         /// <summary>
-        /// Makes one column per public property of the row type, shows the rows, and tells the
-        /// data source and the row count changed.
+        /// Makes one column per public property of the row type, shows a row per object, and tells
+        /// the data source and the row count changed.
         /// </summary>
         internal void Bind()
         {
             var grid = GridControl.Grid;
             var source = GridControl.DataSource;
-            grid.DataSource = null;
+            var bindingSource = source as BindingSource;
+            filling = true;
+            grid.Rows.Clear();
             grid.Columns.Clear();
             Columns.Clear();
-            editedRows.Clear();
-            addedRow = -1;
-            if (source != null)
+            newItem = null;
+            editedRow = -1;
+            currentRow = -1;
+            rows = bindingSource != null ? (bindingSource.DataSource == null ? null : bindingSource.List) : source as IList;
+            properties = rows == null ? new PropertyDescriptorCollection(null) : ListBindingHelper.GetListItemProperties(source);
+            foreach (PropertyDescriptor property in properties)
             {
-                foreach (PropertyDescriptor property in ListBindingHelper.GetListItemProperties(source))
-                {
-                    var column = new GridColumn(this, property.Name, property.PropertyType);
-                    Columns.Add(column);
-                    grid.Columns.Add(column.Shown);
-                }
-
-                grid.DataSource = source;
+                var column = new GridColumn(this, property);
+                Columns.Add(column);
+                grid.Columns.Add(column.Shown);
             }
 
+            if (rows != null)
+            {
+                foreach (var item in rows)
+                {
+                    grid.Rows[grid.Rows.Add()].Tag = item;
+                }
+            }
+
+            Columns.ForEach(ShowValues);
+            filling = false;
             ApplyOptions();
             Raise(DataSourceChanged);
             Raise(RowCountChanged);
-            OnFocusChanged();
+            OnCurrentCellChanged();
+        }
+
+        internal void ShowValues(GridColumn column)
+        {
+            var wasFilling = filling;
+            filling = true;
+            foreach (var row in DataRows)
+            {
+                row.Cells[column.Shown.Index].Value = column.Property.GetValue(row.Tag);
+            }
+
+            filling = wasFilling;
         }
 
         internal void ApplyOptions()
@@ -590,110 +633,150 @@ namespace DevExpress.XtraGrid.Views.Grid
             var grid = GridControl.Grid;
             grid.ReadOnly = !OptionsBehavior.Editable;
             Columns.ForEach(g => g.Apply());
-            grid.AllowUserToAddRows = OptionsBehavior.Editable && OptionsBehavior.AllowAddRows == DefaultBoolean.True && OptionsView.NewItemRowPosition != NewItemRowPosition.None && GridControl.DataSource != null;
+            var newItemRow = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(g => g.Tag == NewItemRowMarker);
+            if (NewItemRowShown && newItemRow == null)
+            {
+                AddNewItemRow();
+            }
+            else if (!NewItemRowShown && newItemRow != null)
+            {
+                grid.Rows.Remove(newItemRow);
+                newItem = null;
+            }
         }
 
         internal void ApplyFilter()
         {
-            var grid = GridControl.Grid;
             var filter = OptionsView.ShowAutoFilterRow ? GridControl.FilterBox.Text : string.Empty;
-            var manager = grid.DataSource == null ? null : (CurrencyManager)grid.BindingContext[grid.DataSource];
-            if (manager != null)
-            {
-                manager.SuspendBinding();
-            }
-
-            foreach (var row in Rows)
+            foreach (var row in DataRows)
             {
                 row.Visible = RowText(row).IndexOf(filter, StringComparison.OrdinalIgnoreCase) >= 0;
             }
+        }
 
-            if (manager != null)
+        private DataGridViewRow Row(int rowHandle)
+        {
+            var grid = GridControl.Grid;
+            if (rowHandle == GridControl.NewItemRowHandle)
             {
-                manager.ResumeBinding();
+                return grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(g => g.Tag == NewItemRowMarker);
             }
+
+            return rowHandle >= 0 && rowHandle < grid.Rows.Count ? grid.Rows[rowHandle] : null;
         }
 
         private int Handle(DataGridViewRow row)
         {
-            return row.IsNewRow || row.Index == addedRow ? GridControl.NewItemRowHandle : row.Index;
+            return row.Tag == NewItemRowMarker ? GridControl.NewItemRowHandle : row.Index;
         }
 
-        private Point ToControl(Point gridPoint)
+        private void AddNewItemRow()
         {
-            return new Point(gridPoint.X + GridControl.Grid.Left, gridPoint.Y + GridControl.Grid.Top);
+            var row = GridControl.Grid.Rows[GridControl.Grid.Rows.Add()];
+            row.Tag = NewItemRowMarker;
+            row.HeaderCell.Value = "*";
         }
 
-        private void OnFocusChanged()
+        /// <summary>
+        /// Writes an edited cell to its row object; the first value typed into the new-item row
+        /// makes its object.
+        /// </summary>
+        private void OnCellValueChanged(int rowIndex, int columnIndex)
+        {
+            if (filling || rowIndex < 0 || columnIndex < 0)
+            {
+                return;
+            }
+
+            var row = GridControl.Grid.Rows[rowIndex];
+            var column = Columns.First(g => g.Shown.Index == columnIndex);
+            if (row.Tag == NewItemRowMarker && newItem == null)
+            {
+                newItem = Activator.CreateInstance(ListBindingHelper.GetListItemType(rows));
+            }
+
+            try
+            {
+                column.Property.SetValue(row.Tag == NewItemRowMarker ? newItem : row.Tag, row.Cells[columnIndex].Value);
+                editedRow = rowIndex;
+            }
+            catch (Exception)
+            {
+                row.Cells[columnIndex].Value = column.Property.GetValue(row.Tag == NewItemRowMarker ? newItem : row.Tag);
+            }
+        }
+
+        private void OnCurrentCellChanged()
         {
             var row = GridControl.Grid.CurrentRow;
             var index = row == null ? -1 : row.Index;
-            if (index != focusedRow)
+            if (index != currentRow)
             {
-                focusedRow = index;
+                // The focused row is selected, as is a row clicked without Ctrl or Shift.
+                if (row != null && !row.Selected)
+                {
+                    if ((Control.ModifierKeys & (Keys.Control | Keys.Shift)) == 0)
+                    {
+                        GridControl.Grid.ClearSelection();
+                    }
+
+                    row.Selected = true;
+                }
+
+                Post();
+                currentRow = index;
                 Raise(FocusedRowChanged);
             }
         }
 
-        private void OnCellValueChanged(int rowIndex)
-        {
-            if (rowIndex < 0)
-            {
-                return;
-            }
-
-            if (rowIndex != addedRow)
-            {
-                editedRows.Add(rowIndex);
-            }
-        }
-
-        private void OnRowValidating(DataGridViewCellCancelEventArgs e)
-        {
-            if (ValidateRow == null || e.RowIndex < 0 || GridControl.Grid.Rows[e.RowIndex].IsNewRow)
-            {
-                return;
-            }
-
-            var args = new ValidateRowEventArgs(Handle(GridControl.Grid.Rows[e.RowIndex]), GetRow(e.RowIndex));
-            ValidateRow(this, args);
-            e.Cancel = !args.Valid;
-        }
-
         /// <summary>
-        /// A row left after its values changed is posted: RowUpdated, with the new-item row's
-        /// handle for a row the user added.
+        /// Posts the row whose values changed: a new-item row's object joins the list, and
+        /// RowUpdated tells which row was posted.
         /// </summary>
-        private void OnRowValidated(int rowIndex)
+        private void Post()
         {
-            if (rowIndex < 0 || rowIndex >= GridControl.Grid.Rows.Count)
+            if (editedRow < 0 || editedRow >= GridControl.Grid.Rows.Count)
             {
                 return;
             }
 
-            int handle;
-            if (rowIndex == addedRow)
+            var row = GridControl.Grid.Rows[editedRow];
+            editedRow = -1;
+            var handle = Handle(row);
+            var item = GetRow(handle);
+            if (ValidateRow != null)
             {
-                handle = GridControl.NewItemRowHandle;
-            }
-            else if (editedRows.Remove(rowIndex))
-            {
-                handle = rowIndex;
-            }
-            else
-            {
-                return;
+                var validation = new ValidateRowEventArgs(handle, item);
+                ValidateRow(this, validation);
+                if (!validation.Valid)
+                {
+                    return;
+                }
             }
 
-            var row = GridControl.Grid.Rows[rowIndex].DataBoundItem;
+            if (row.Tag == NewItemRowMarker)
+            {
+                rows.Add(item);
+                row.Tag = item;
+                row.HeaderCell.Value = null;
+                newItem = null;
+                AddNewItemRow();
+                Raise(RowCountChanged);
+            }
+
             if (RowUpdated != null)
             {
-                RowUpdated(this, new RowObjectEventArgs(handle, row));
+                RowUpdated(this, new RowObjectEventArgs(handle, item));
             }
+        }
 
-            if (rowIndex == addedRow)
+        private void OnShowingEditor(DataGridViewCellCancelEventArgs e)
+        {
+            if (ShowingEditor != null)
             {
-                addedRow = -1;
+                var args = new CancelEventArgs();
+                ShowingEditor(this, args);
+                e.Cancel = args.Cancel;
             }
         }
 
@@ -705,8 +788,16 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
 
             var cell = GridControl.Grid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false);
-            var location = ToControl(new Point(cell.X + e.X, cell.Y + e.Y));
+            var location = new Point(cell.X + e.X + GridControl.Grid.Left, cell.Y + e.Y + GridControl.Grid.Top);
             RowClick(this, new RowClickEventArgs(e.Button, location, CalcHitInfo(location)));
+        }
+
+        private void OnMouseUp(MouseEventArgs e)
+        {
+            if (MouseUp != null)
+            {
+                MouseUp(this, new MouseEventArgs(e.Button, e.Clicks, e.X + GridControl.Grid.Left, e.Y + GridControl.Grid.Top, e.Delta));
+            }
         }
 
         private void Raise(EventHandler handler)
@@ -714,24 +805,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (handler != null)
             {
                 handler(this, EventArgs.Empty);
-            }
-        }
-
-        private void Raise(CancelEventHandler handler, DataGridViewCellCancelEventArgs e)
-        {
-            if (handler != null)
-            {
-                var args = new CancelEventArgs();
-                handler(this, args);
-                e.Cancel = args.Cancel;
-            }
-        }
-
-        private void Raise(MouseEventHandler handler, MouseEventArgs e)
-        {
-            if (handler != null)
-            {
-                handler(this, e);
             }
         }
     }

@@ -5,20 +5,26 @@ using CommonServiceLocator;
 using Unity;
 using Unity.Lifetime;
 using Velvotra.Veldelio.EntitiesManagers.Commons.Contracts;
-using Velvotra.Veldelio.EntitiesManagers.Presentation.Agents;
+using DevExpress.XtraNavBar;
 using Velvotra.Veldelio.Tests.Server;
 using Velvotra.Veldelio.UI.EventBroker;
+using Velvotra.Veldelio.UI.Menus;
 using Velvotra.Veldelio.UI.Modules;
+using Velvotra.Veldelio.UI.Placeholders;
+using Velvotra.Veldelio.UI.Winform.Placeholders;
+using Velvotra.Veldelio.UI.Winform.Services;
 
 namespace Velvotra.Veldelio.Tests.Client
 {
     /// <summary>
     /// The client side as the shell joins it: a container with the shell's core services and the
-    /// service locator over it, the in-process entity manager service registered for
-    /// LocalProxyFactory, and the local agent.
+    /// service locator over it, the in-process server registered for LocalProxyFactory, the menu
+    /// and dialog services, and the modules of the tests' App.config initialized.
     /// </summary>
     public static class Client
     {
+        public static readonly NavBarControl Menu = new NavBarControl();
+
         public static readonly IUnityContainer Container = Build();
 
         public static IEventAggregator EventAggregator
@@ -35,8 +41,12 @@ namespace Velvotra.Veldelio.Tests.Client
             container.RegisterType<IModuleManager, ModuleManager>(new ContainerControlledLifetimeManager());
             container.RegisterType<IServiceLocator, UnityServiceLocator>(new ContainerControlledLifetimeManager());
             ServiceLocator.SetLocatorProvider(() => container.Resolve<IServiceLocator>());
+            container.RegisterInstance(Database.Server.SessionFactory);
             container.RegisterInstance<IEntityManagerService>(Database.Server.EntityManagerService);
-            container.RegisterType<IEntityManagerServiceAgent, LocalEntityManagerServiceAgent>(new ContainerControlledLifetimeManager());
+            container.RegisterInstance<IMenuExtensionService>(new NavBarMenuExtensionService(Menu));
+            container.RegisterInstance<IFormPlaceholderProvider>(new DialogFormPlaceholderProvider(null));
+            container.RegisterType<IViewBuilder, ViewBuilder>();
+            container.Resolve<IModuleManager>().Run();
             return container;
         }
 
@@ -63,7 +73,8 @@ namespace Velvotra.Veldelio.Tests.Client
 
     /// <summary>
     /// A UI thread's synchronization context for the test thread: posted callbacks run only when
-    /// the test pumps, as a message loop would run them.
+    /// the test pumps, as a message loop would run them. Made in the test method itself, which
+    /// may run on another thread than the test class's constructor.
     /// </summary>
     public sealed class PumpedContext : SynchronizationContext, IDisposable
     {
@@ -100,25 +111,10 @@ namespace Velvotra.Veldelio.Tests.Client
 
         public void Dispose()
         {
-            SetSynchronizationContext(previous);
-        }
-    }
-
-    /// <summary>
-    /// The module the tests' App.config lists; initializing it registers a marker.
-    /// </summary>
-    public class ProbeModule : IModule
-    {
-        private readonly IUnityContainer container;
-
-        public ProbeModule(IUnityContainer container)
-        {
-            this.container = container;
-        }
-
-        public void Initialize()
-        {
-            container.RegisterInstance("ProbeModule", this);
+            if (Current == this)
+            {
+                SetSynchronizationContext(previous);
+            }
         }
     }
 }

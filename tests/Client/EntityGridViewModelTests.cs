@@ -4,9 +4,9 @@ using System.Linq;
 using Unity;
 using Velvotra.Veldelio.DomainValues.Commons.Entities;
 using Velvotra.Veldelio.EntitiesManagers.Commons.Contracts;
+using Velvotra.Veldelio.EntitiesManagers.Presentation.Agents;
 using Velvotra.Veldelio.EntitiesManagers.Presentation.ViewModels;
 using Velvotra.Veldelio.Tests.Server;
-using Velvotra.Veldelio.UI.Modules;
 using Velvotra.Veldelio.UI.Navigations;
 using Xunit;
 using Agent = Velvotra.Veldelio.EntitiesManagers.Presentation.Agents.EntityManagerServiceAgent;
@@ -20,7 +20,7 @@ namespace Velvotra.Veldelio.Tests.Client
     [Collection("Database")]
     public class EntityGridViewModelTests : IDisposable
     {
-        private readonly PumpedContext context = new PumpedContext();
+        private PumpedContext context;
 
         private readonly IEntityManagerService service = Database.Server.EntityManagerService;
 
@@ -36,6 +36,7 @@ namespace Velvotra.Veldelio.Tests.Client
 
         private EntityGridViewModel Open(Type type)
         {
+            context = new PumpedContext();
             var viewModel = Client.Container.Resolve<EntityGridViewModel>();
             viewModel.Navigate(new NavigationContext { Parameters = { { "Type", type } } });
             viewModel.Configure();
@@ -129,11 +130,11 @@ namespace Velvotra.Veldelio.Tests.Client
     public class ModuleManagerTests
     {
         [Fact]
-        public void RunInitializesTheModulesListedInTheConfig()
+        public void TheModuleListedInTheConfigRegistersTheLocalAgentAndAMenuEntryPerMappedType()
         {
-            Client.Container.Resolve<IModuleManager>().Run();
-
-            Assert.True(Client.Container.IsRegistered<ProbeModule>("ProbeModule"));
+            Assert.IsType<LocalEntityManagerServiceAgent>(Client.Container.Resolve<IEntityManagerServiceAgent>());
+            var entries = Client.Menu.Groups.Single().ItemLinks.Select(g => g.Item.Caption);
+            Assert.Equal(new[] { "Control", "DomainValue", "Output", "ProxyFilter", "ProxySource", "RegularExpression", "Rule", "Tagged" }, entries);
         }
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using NHibernate.Cfg;
 using Velvotra.Veldelio.Commons.Entities;
 using Velvotra.Veldelio.DomainValues.Commons.Entities;
-using Velvotra.Veldelio.Example;
+using Velvotra.Veldelio.Shell;
 
 namespace Velvotra.Veldelio.Tests.Server
 {

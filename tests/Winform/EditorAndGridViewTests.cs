@@ -52,10 +52,10 @@ namespace Velvotra.Veldelio.Tests.Winform
 
             Ui.InForm(view, form =>
             {
-                Ui.Click(view, "addBarButtonItem");
+                Ui.Click(view, "Add");
                 commands.Allowed = true;
-                Ui.Click(view, "addBarButtonItem");
-                Ui.Click(view, "deleteBarButtonItem");
+                Ui.Click(view, "Add");
+                Ui.Click(view, "Delete");
                 Ui.Click(view, "Stop");
             });
 

@@ -31,6 +31,12 @@ namespace Velvotra.Veldelio.UI.Winform.DevExpressExtensions.Forms {
         }
 
         public void Show() {
+            // The caller's thread gets its WinForms synchronization context before the splash
+            // thread makes any control: under Mono the first thread to do so receives the posts
+            // of every WinForms context, and the splash thread ends with the splash.
+            if (!(SynchronizationContext.Current is WindowsFormsSynchronizationContext)) {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            }
             thread = new Thread(Run) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();

@@ -8,7 +8,7 @@ using Velvotra.Veldelio.EntitiesManagers.Server.Services;
 using Velvotra.Veldelio.Websuite.Proxies.Server.BusinessComponents.Business;
 using Velvotra.Veldelio.Websuite.Proxies.Server.BusinessComponents.Repositories;
 
-namespace Velvotra.Veldelio.Example
+namespace Velvotra.Veldelio.Shell
 {
     /// <summary>
     /// The server side, built in process: the session factory from the NHibernate configuration,

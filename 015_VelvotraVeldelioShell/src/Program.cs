@@ -1,0 +1,16 @@
+using System;
+using System.Windows.Forms;
+using Unity;
+
+namespace Velvotra.Veldelio.Shell
+{
+    public static class Program
+    {
+        [STAThread]
+        public static void Main()
+        {
+            Application.EnableVisualStyles();
+            new ShellApplication(new UnityContainer()).Run();
+        }
+    }
+}
