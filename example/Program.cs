@@ -82,7 +82,7 @@ namespace Velvotra.Veldelio.Example
                 DeletedObjects = new object[0]
             });
             Print("EntityManagerService SaveAll, returned", saveAll.Entities);
-            foreach (var entity in service.Find(new EntityFindRequest { Type = typeof(DomainValue) }).Entities)
+            foreach (var entity in saveAll.Entities)
             {
                 service.Delete(new EntityDeleteRequest { Entity = entity });
             }

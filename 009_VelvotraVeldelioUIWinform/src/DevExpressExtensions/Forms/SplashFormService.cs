@@ -23,13 +23,6 @@ namespace Velvotra.Veldelio.UI.Winform.DevExpressExtensions.Forms {
 
         public Image SplashImage { get; set; }
 
-        /// <summary>
-        /// The status text shown now.
-        /// </summary>
-        public string StatusText {
-            get { return status == null ? null : status.Text; }
-        }
-
         public void Show() {
             // The caller's thread gets its WinForms synchronization context before the splash
             // thread makes any control: under Mono the first thread to do so receives the posts
