@@ -2,8 +2,9 @@
 // DataGridView in unbound mode: GridControl shows its DataSource (a list or a BindingSource) with
 // one column per public property of the row type, and its GridView gives the rows, selection,
 // focus, hit tests, the new-item row, editing (values are written to the row objects, a row is
-// posted when left), deleting, copying and the events the views use. A row handle is the row's
-// index; the new-item row has GridControl.NewItemRowHandle.
+// posted when left, the new-item row once a value is typed), deleting, copying and the events
+// the views use. A row handle is the row's index; the new-item row has
+// GridControl.NewItemRowHandle.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -400,6 +401,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.CurrentCellChanged += (sender, e) => OnCurrentCellChanged();
             grid.CellValueChanged += (sender, e) => OnCellValueChanged(e.RowIndex, e.ColumnIndex);
             grid.CellBeginEdit += (sender, e) => OnShowingEditor(e);
+            grid.CellEndEdit += (sender, e) => OnCellEndEdit(e.RowIndex);
             grid.CellMouseClick += (sender, e) => OnCellMouseClick(e);
             grid.MouseUp += (sender, e) => OnMouseUp(e);
             grid.DoubleClick += (sender, e) => Raise(DoubleClick);
@@ -706,6 +708,19 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
         }
 
+        /// <summary>
+        /// A value typed into the new-item row posts it at once, so a new empty new-item row
+        /// follows it.
+        /// </summary>
+        private void OnCellEndEdit(int rowIndex)
+        {
+            var grid = GridControl.Grid;
+            if (rowIndex == editedRow && grid.Rows[rowIndex].Tag == NewItemRowMarker && grid.IsHandleCreated)
+            {
+                grid.BeginInvoke((MethodInvoker)Post);
+            }
+        }
+
         private void OnCurrentCellChanged()
         {
             var row = GridControl.Grid.CurrentRow;
@@ -760,6 +775,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                 row.Tag = item;
                 row.HeaderCell.Value = null;
                 newItem = null;
+                filling = true;
+                Columns.ForEach(g => row.Cells[g.Shown.Index].Value = g.Property.GetValue(item));
+                filling = false;
                 AddNewItemRow();
                 Raise(RowCountChanged);
             }
