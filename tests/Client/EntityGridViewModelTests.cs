@@ -49,11 +49,6 @@ namespace Velvotra.Veldelio.Tests.Client
             context.PumpUntil(() => viewModel.DataModel != before);
         }
 
-        private List<string> StoredCodes()
-        {
-            return service.Find(new EntityFindRequest { Type = typeof(DomainValue) }).Entities.Cast<DomainValue>().Select(g => g.Code).OrderBy(g => g).ToList();
-        }
-
         [Fact]
         public void OpeningLoadsTheRowsAsAListOfTheTypeAndTheDependencies()
         {
@@ -90,7 +85,7 @@ namespace Velvotra.Veldelio.Tests.Client
             Reloaded(viewModel, rows);
 
             Assert.Equal(1, saveAlls);
-            Assert.Equal(new[] { "EDITED", "NEW" }, StoredCodes());
+            Assert.Equal(new[] { "EDITED", "NEW" }, Database.StoredCodes());
             Assert.Equal(new[] { "EDITED", "NEW" }, ((List<DomainValue>)viewModel.DataModel).Select(g => g.Code).OrderBy(g => g));
             Assert.False(viewModel.CanValid());
         }
@@ -111,7 +106,7 @@ namespace Velvotra.Veldelio.Tests.Client
             Assert.Equal("KEEP", ((List<DomainValue>)viewModel.DataModel).Single().Code);
             Assert.False(viewModel.CanCancel());
             viewModel.Valid();
-            Assert.Equal(new[] { "KEEP" }, StoredCodes());
+            Assert.Equal(new[] { "KEEP" }, Database.StoredCodes());
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using NHibernate.Cfg;
 using Velvotra.Veldelio.Commons.Entities;
 using Velvotra.Veldelio.DomainValues.Commons.Entities;
@@ -31,6 +32,17 @@ namespace Velvotra.Veldelio.Tests.Server
                 {
                     session.CreateQuery("delete from " + entityName).ExecuteUpdate();
                 }
+            }
+        }
+
+        /// <summary>
+        /// The codes of the stored domain values, in order.
+        /// </summary>
+        public static List<string> StoredCodes()
+        {
+            using (var session = Server.SessionFactory.OpenSession())
+            {
+                return session.CreateQuery("select g.Code from DomainValue g order by g.Code").List<string>().ToList();
             }
         }
 

@@ -59,11 +59,6 @@ namespace Velvotra.Veldelio.Tests.Winform
             }
         }
 
-        private List<string> StoredCodes()
-        {
-            return service.Find(new EntityFindRequest { Type = typeof(DomainValue) }).Entities.Cast<DomainValue>().Select(g => g.Code).OrderBy(g => g).ToList();
-        }
-
         [Fact]
         public void TheScreenShowsTheRowsAndPicksEntitiesFromTheirDependencies()
         {
@@ -107,7 +102,7 @@ namespace Velvotra.Veldelio.Tests.Winform
                 Ui.Click(screen, "Valid");
                 Ui.WaitUntil(() => viewModel.DataModel != rows);
 
-                Assert.Equal(new[] { "CHANGED", "NEW" }, StoredCodes());
+                Assert.Equal(new[] { "CHANGED", "NEW" }, Database.StoredCodes());
                 Assert.False(Ui.Item(screen, "Valid").Enabled);
             });
         }
@@ -134,7 +129,7 @@ namespace Velvotra.Veldelio.Tests.Winform
                 Ui.WaitUntil(() => viewModel.DataModel != rows);
             });
 
-            Assert.Equal(new[] { "A" }, StoredCodes());
+            Assert.Equal(new[] { "A" }, Database.StoredCodes());
         }
 
         [Fact]

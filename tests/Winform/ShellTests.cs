@@ -45,7 +45,7 @@ namespace Velvotra.Veldelio.Tests.Winform
                     grid.Rows[0].Cells["colCode"].Value = "AFTER";
                     grid.CurrentCell = grid.Rows[1].Cells["colCode"];
                     Ui.Click(dialog, "Valid");
-                    Ui.WaitUntil(() => Codes(service) == "AFTER");
+                    Ui.WaitUntil(() => Database.StoredCodes().SequenceEqual(new[] { "AFTER" }));
                 }
                 catch (Exception exception)
                 {
@@ -85,12 +85,7 @@ namespace Velvotra.Veldelio.Tests.Winform
             Assert.Null(failure);
             Assert.Contains("ProxySource", menu);
             Assert.Equal("BEFORE", shownCode);
-            Assert.Equal("AFTER", Codes(service));
-        }
-
-        private static string Codes(IEntityManagerService service)
-        {
-            return string.Join(",", service.Find(new EntityFindRequest { Type = typeof(DomainValue) }).Entities.Cast<DomainValue>().Select(g => g.Code));
+            Assert.Equal(new[] { "AFTER" }, Database.StoredCodes());
         }
     }
 }
