@@ -339,14 +339,13 @@ namespace DevExpress.XtraBars
                 var side = bar.DockStyle == BarDockStyle.Top ? DockStyle.Top : DockStyle.Bottom;
                 var dockControl = DockControls.FirstOrDefault(g => g.Dock == side);
                 var strip = bar.Show();
+                strip.Dock = side;
                 if (dockControl == null)
                 {
-                    strip.Dock = side;
                     Form.Controls.Add(strip);
                     continue;
                 }
 
-                strip.Dock = side;
                 dockControl.Controls.Add(strip);
                 dockControl.Height = dockControl.Controls.Cast<Control>().Sum(g => g.Height);
             }

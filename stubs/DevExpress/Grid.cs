@@ -383,7 +383,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridView : ColumnView
     {
         private static readonly object NewItemRowMarker = new object();
-        private PropertyDescriptorCollection properties = new PropertyDescriptorCollection(null);
         private IList rows;
         private object newItem;
         private int editedRow = -1;
@@ -594,7 +593,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             editedRow = -1;
             currentRow = -1;
             rows = bindingSource != null ? (bindingSource.DataSource == null ? null : bindingSource.List) : source as IList;
-            properties = rows == null ? new PropertyDescriptorCollection(null) : ListBindingHelper.GetListItemProperties(source);
+            var properties = rows == null ? new PropertyDescriptorCollection(null) : ListBindingHelper.GetListItemProperties(source);
             foreach (PropertyDescriptor property in properties)
             {
                 var column = new GridColumn(this, property);
@@ -635,7 +634,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var grid = GridControl.Grid;
             grid.ReadOnly = !OptionsBehavior.Editable;
             Columns.ForEach(g => g.Apply());
-            var newItemRow = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(g => g.Tag == NewItemRowMarker);
+            var newItemRow = Row(GridControl.NewItemRowHandle);
             if (NewItemRowShown && newItemRow == null)
             {
                 AddNewItemRow();

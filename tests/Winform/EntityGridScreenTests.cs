@@ -11,16 +11,15 @@ using Unity;
 using Velvotra.Veldelio.DomainValues.Commons.Entities;
 using Velvotra.Veldelio.EntitiesManagers.Commons.Contracts;
 using Velvotra.Veldelio.EntitiesManagers.Presentation.ViewModels;
+using Velvotra.Veldelio.Shell.Modules;
 using Velvotra.Veldelio.Shell.Views;
 using Velvotra.Veldelio.Tests.Server;
-using Velvotra.Veldelio.UI.Navigations;
-using Velvotra.Veldelio.UI.Placeholders;
 using Xunit;
 
 namespace Velvotra.Veldelio.Tests.Winform
 {
     /// <summary>
-    /// The entity screen as the module opens it (EditGridView over a GridControl bound to its
+    /// The entity screen as the module makes it (EditGridView over a GridControl bound to its
     /// bindingSource, DataContext an EntityGridViewModel navigated with "Type", loaded through
     /// ViewBuilder), shown in a window on a thread with a WinForms synchronization context.
     /// </summary>
@@ -40,12 +39,8 @@ namespace Velvotra.Veldelio.Tests.Winform
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             try
             {
-                var viewModel = Client.Client.Container.Resolve<EntityGridViewModel>();
-                var navigationContext = new NavigationContext();
-                navigationContext.Parameters["Type"] = type;
-                viewModel.Navigate(navigationContext);
-                var screen = new EntityGridScreen { DataContext = viewModel };
-                Client.Client.Container.Resolve<IViewBuilder>().Load(screen);
+                var screen = Client.Client.Container.Resolve<EntitiesManagerModule>().CreateScreen(type);
+                var viewModel = (EntityGridViewModel)screen.DataContext;
                 var grid = Ui.All(screen.OwnerGrid).OfType<DataGridView>().Single();
                 Ui.InForm(screen, form =>
                 {

@@ -40,9 +40,10 @@ namespace Velvotra.Veldelio.Shell.Modules
         }
 
         /// <summary>
-        /// Shows the entity screen for the type in a dialog titled with the type's name.
+        /// The entity screen for the type: its view model navigated with "Type", loaded through
+        /// the view builder.
         /// </summary>
-        public void Open(Type type)
+        public EntityGridScreen CreateScreen(Type type)
         {
             var viewModel = container.Resolve<EntityGridViewModel>();
             var navigationContext = new NavigationContext();
@@ -50,6 +51,15 @@ namespace Velvotra.Veldelio.Shell.Modules
             viewModel.Navigate(navigationContext);
             var view = new EntityGridScreen { DataContext = viewModel };
             container.Resolve<IViewBuilder>().Load(view);
+            return view;
+        }
+
+        /// <summary>
+        /// Shows the entity screen for the type in a dialog titled with the type's name.
+        /// </summary>
+        public void Open(Type type)
+        {
+            var view = CreateScreen(type);
             var placeholder = container.Resolve<IFormPlaceholderProvider>().Get(type.Name, view);
             placeholder.Key = type.Name;
             placeholder.Title = type.Name;
