@@ -10,6 +10,7 @@ namespace Velvotra.Veldelio.Shell
         public static void Main()
         {
             Application.EnableVisualStyles();
+            Application.ThreadException += (sender, e) => new ThreadExceptionDialog(e.Exception).ShowDialog();
             new ShellApplication(new UnityContainer()).Run();
         }
     }

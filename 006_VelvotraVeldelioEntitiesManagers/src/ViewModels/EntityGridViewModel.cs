@@ -148,7 +148,7 @@ namespace Velvotra.Veldelio.EntitiesManagers.Presentation.ViewModels
 
         public virtual void Update()
         {
-            if (Current != null)
+            if (Current != null && !updatedObject.Contains(Current))
                 updatedObject.Add(Current);
         }
 
