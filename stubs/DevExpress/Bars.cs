@@ -27,7 +27,6 @@ namespace DevExpress.XtraBars
 
     public enum BarCanDockStyle
     {
-        Top,
         Bottom
     }
 
@@ -46,18 +45,11 @@ namespace DevExpress.XtraBars
 
     public enum BarLinkUserDefines
     {
-        None,
         PaintStyle
     }
 
     public class ItemClickEventArgs : EventArgs
     {
-        public ItemClickEventArgs(BarItem item)
-        {
-            Item = item;
-        }
-
-        public BarItem Item { get; private set; }
     }
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
@@ -105,14 +97,14 @@ namespace DevExpress.XtraBars
         /// <summary>
         /// A tool strip item that shows this item and raises ItemClick when clicked.
         /// </summary>
-        internal virtual ToolStripItem Show(BarItemPaintStyle linkStyle)
+        internal virtual ToolStripItem Show()
         {
             var item = new ToolStripMenuItem();
             item.Click += (sender, e) => OnItemClick();
-            return Track(item, linkStyle);
+            return Track(item);
         }
 
-        protected ToolStripItem Track(ToolStripItem item, BarItemPaintStyle linkStyle)
+        protected ToolStripItem Track(ToolStripItem item)
         {
             item.Tag = this;
             shown.Add(item);
@@ -124,7 +116,7 @@ namespace DevExpress.XtraBars
         {
             if (Enabled && ItemClick != null)
             {
-                ItemClick(this, new ItemClickEventArgs(this));
+                ItemClick(this, new ItemClickEventArgs());
             }
         }
 
@@ -156,11 +148,11 @@ namespace DevExpress.XtraBars
 
         public RibbonItemStyles RibbonStyle { get; set; }
 
-        internal override ToolStripItem Show(BarItemPaintStyle linkStyle)
+        internal override ToolStripItem Show()
         {
             var button = new ToolStripButton { CheckOnClick = ButtonStyle == BarButtonStyle.Check };
             button.Click += (sender, e) => OnItemClick();
-            return Track(button, linkStyle);
+            return Track(button);
         }
     }
 
@@ -176,11 +168,11 @@ namespace DevExpress.XtraBars
 
         public LinksInfo LinksPersistInfo { get; private set; }
 
-        internal override ToolStripItem Show(BarItemPaintStyle linkStyle)
+        internal override ToolStripItem Show()
         {
             var dropDown = new ToolStripDropDownButton();
             LinksPersistInfo.Fill(dropDown.DropDownItems);
-            return Track(dropDown, linkStyle);
+            return Track(dropDown);
         }
     }
 
@@ -200,14 +192,11 @@ namespace DevExpress.XtraBars
         public LinkPersistInfo(BarLinkUserDefines userDefines, BarItem item, BarItemPaintStyle paintStyle)
             : this(item, false)
         {
-            PaintStyle = paintStyle;
         }
 
         public BarItem Item { get; private set; }
 
         public bool BeginGroup { get; private set; }
-
-        public BarItemPaintStyle PaintStyle { get; private set; }
     }
 
     public class LinksInfo : List<LinkPersistInfo>
@@ -221,7 +210,7 @@ namespace DevExpress.XtraBars
                     items.Add(new ToolStripSeparator());
                 }
 
-                items.Add(link.Item.Show(link.PaintStyle));
+                items.Add(link.Item.Show());
             }
         }
     }
@@ -413,7 +402,6 @@ namespace DevExpress.XtraBars.Ribbon
 {
     public enum RibbonItemStyles
     {
-        Default,
         Large
     }
 
@@ -446,7 +434,7 @@ namespace DevExpress.XtraBars.Ribbon
         protected override void InsertItem(int index, BarItem item)
         {
             base.InsertItem(index, item);
-            strip.Items.Insert(index, item.Show(BarItemPaintStyle.CaptionGlyph));
+            strip.Items.Insert(index, item.Show());
         }
     }
 

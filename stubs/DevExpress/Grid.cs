@@ -26,7 +26,6 @@ namespace DevExpress.XtraGrid
     public enum ColumnSortMode
     {
         Default,
-        Value,
         DisplayText
     }
 
@@ -256,10 +255,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public ValidateRowEventArgs(int rowHandle, object row)
             : base(rowHandle, row)
         {
-            Valid = true;
         }
-
-        public bool Valid { get; set; }
     }
 
     public delegate void ValidateRowEventHandler(object sender, ValidateRowEventArgs e);
@@ -310,7 +306,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     public enum NewItemRowPosition
     {
         None,
-        Top,
         Bottom
     }
 
@@ -760,12 +755,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var item = GetRow(handle);
             if (ValidateRow != null)
             {
-                var validation = new ValidateRowEventArgs(handle, item);
-                ValidateRow(this, validation);
-                if (!validation.Valid)
-                {
-                    return;
-                }
+                ValidateRow(this, new ValidateRowEventArgs(handle, item));
             }
 
             if (row.Tag == NewItemRowMarker)

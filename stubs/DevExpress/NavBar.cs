@@ -9,18 +9,6 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraNavBar
 {
-    public class NavBarLinkEventArgs : EventArgs
-    {
-        public NavBarLinkEventArgs(NavBarItemLink link)
-        {
-            Link = link;
-        }
-
-        public NavBarItemLink Link { get; private set; }
-    }
-
-    public delegate void NavBarLinkEventHandler(object sender, NavBarLinkEventArgs e);
-
     public class NavBarControl : FlowLayoutPanel
     {
         public NavBarControl()
@@ -52,7 +40,7 @@ namespace DevExpress.XtraNavBar
                 {
                     var button = new Button { Text = link.Item.Caption, AutoSize = true, FlatStyle = FlatStyle.Flat, TextAlign = ContentAlignment.MiddleLeft };
                     var clicked = link;
-                    button.Click += (sender, e) => clicked.Item.OnLinkClicked(clicked);
+                    button.Click += (sender, e) => clicked.Item.OnLinkClicked();
                     Controls.Add(button);
                 }
             }
@@ -124,15 +112,15 @@ namespace DevExpress.XtraNavBar
 
     public class NavBarItem
     {
-        public event NavBarLinkEventHandler LinkClicked;
+        public event EventHandler LinkClicked;
 
         public string Caption { get; set; }
 
-        internal void OnLinkClicked(NavBarItemLink link)
+        internal void OnLinkClicked()
         {
             if (LinkClicked != null)
             {
-                LinkClicked(this, new NavBarLinkEventArgs(link));
+                LinkClicked(this, EventArgs.Empty);
             }
         }
     }

@@ -12,18 +12,14 @@ namespace DevExpress.XtraPrinting
 {
     public enum TextExportMode
     {
-        Value,
-        Text
+        Value
     }
 
     public class XlsExportOptions
     {
         public XlsExportOptions(TextExportMode textExportMode, bool showGridLines, bool useNativeFormat, bool exportHyperlinks, bool rawDataMode)
         {
-            TextExportMode = textExportMode;
         }
-
-        public TextExportMode TextExportMode { get; private set; }
     }
 
     /// <summary>

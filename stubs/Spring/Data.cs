@@ -46,10 +46,7 @@ namespace Spring.Transaction.Interceptor
     {
         public TransactionAttribute(IsolationLevel isolationLevel)
         {
-            IsolationLevel = isolationLevel;
         }
-
-        public IsolationLevel IsolationLevel { get; private set; }
 
         public bool ReadOnly { get; set; }
     }

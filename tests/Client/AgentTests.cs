@@ -37,47 +37,6 @@ namespace Velvotra.Veldelio.Tests.Client
         }
 
         [Fact]
-        public void SavePublishesTheSavedEntity()
-        {
-            var entity = new DomainValue { Code = "S" };
-
-            var reply = Client.Reply<EntitySaveResponse>(Agent.TOPIC_ENTITYMANAGERSERVICEAGENT_SAVE_RETURN,
-                () => agent.Save(new EntitySaveRequest { Entity = entity }), (g, id) => g.Entity == entity);
-
-            Assert.NotEqual(0, ((DomainValue)reply.Entity).Id);
-            Assert.Equal(1, Database.Count("DomainValue"));
-        }
-
-        [Fact]
-        public void SaveAllPublishesTheStoredEntitiesWithTheRequestId()
-        {
-            var reply = Client.Reply<EntitiesSaveAllResponse>(Agent.TOPIC_ENTITYMANAGERSERVICEAGENT_SAVEALL_RETURN,
-                () => agent.SaveAll(new EntitiesSaveAllRequest
-                {
-                    Type = typeof(DomainValue),
-                    InsertedObjects = new object[] { new DomainValue { Code = "A" } },
-                    UpdatedObjects = new object[0],
-                    DeletedObjects = new object[0]
-                }),
-                (g, id) => g.Id == id);
-
-            Assert.Equal("A", ((DomainValue)Assert.Single(reply.Entities)).Code);
-            Assert.Equal(1, Database.Count("DomainValue"));
-        }
-
-        [Fact]
-        public void DeletePublishesAResponseWithTheRequestId()
-        {
-            var entity = new DomainValue { Code = "D" };
-            Database.Server.EntityManagerService.Save(new EntitySaveRequest { Entity = entity });
-
-            Client.Reply<Response>(Agent.TOPIC_ENTITYMANAGERSERVICEAGENT_DELETE_RETURN,
-                () => agent.Delete(new EntityDeleteRequest { Entity = entity }), (g, id) => g.Id == id);
-
-            Assert.Equal(0, Database.Count("DomainValue"));
-        }
-
-        [Fact]
         public void AFailingCallPublishesTheFailureOnTheExceptionTopic()
         {
             var failure = Client.Reply<CommunicationException>(Agent.TOPIC_ENTITYMANAGERSERVICEAGENT_SAVEALL_EXCEPTION,

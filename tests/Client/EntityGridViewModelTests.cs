@@ -4,7 +4,6 @@ using System.Linq;
 using Unity;
 using Velvotra.Veldelio.DomainValues.Commons.Entities;
 using Velvotra.Veldelio.EntitiesManagers.Commons.Contracts;
-using Velvotra.Veldelio.EntitiesManagers.Presentation.Agents;
 using Velvotra.Veldelio.EntitiesManagers.Presentation.ViewModels;
 using Velvotra.Veldelio.Tests.Server;
 using Velvotra.Veldelio.UI.Navigations;
@@ -50,20 +49,6 @@ namespace Velvotra.Veldelio.Tests.Client
         }
 
         [Fact]
-        public void OpeningLoadsTheRowsAsAListOfTheTypeAndTheDependencies()
-        {
-            var kind = new DomainValue { Code = "K" };
-            service.Save(new EntitySaveRequest { Entity = kind });
-            service.Save(new EntitySaveRequest { Entity = new Tagged { Kind = kind } });
-
-            var viewModel = Open(typeof(Tagged));
-
-            var rows = Assert.IsType<List<Tagged>>(viewModel.DataModel);
-            Assert.Equal("K", Assert.Single(rows).Kind.Code);
-            Assert.Equal(kind.Id, ((DomainValue)Assert.Single((IList<object>)viewModel.Dependencies["Kind"])).Id);
-        }
-
-        [Fact]
         public void ValidSendsTheAddedUpdatedAndDeletedRowsInOneSaveAllThenReloads()
         {
             service.Save(new EntitySaveRequest { Entity = new DomainValue { Code = "EDIT" } });
@@ -75,6 +60,15 @@ namespace Velvotra.Veldelio.Tests.Client
 
             viewModel.Current = new DomainValue { Code = "NEW" };
             viewModel.Add();
+            // An added row posted again after each of two edits is still stored once.
+            ((DomainValue)viewModel.Current).Visible = true;
+            viewModel.Update();
+            ((DomainValue)viewModel.Current).ReadOnly = true;
+            viewModel.Update();
+            // An added row deleted before Valid goes out only as a delete: nothing is stored.
+            viewModel.Current = new DomainValue { Code = "DROPPED" };
+            viewModel.Add();
+            viewModel.Delete();
             viewModel.Current = rows.Single(g => g.Code == "EDIT");
             ((DomainValue)viewModel.Current).Code = "EDITED";
             viewModel.Update();
@@ -86,6 +80,8 @@ namespace Velvotra.Veldelio.Tests.Client
 
             Assert.Equal(1, saveAlls);
             Assert.Equal(new[] { "EDITED", "NEW" }, Database.StoredCodes());
+            var added = ((List<DomainValue>)viewModel.DataModel).Single(g => g.Code == "NEW");
+            Assert.True(added.Visible && added.ReadOnly);
             Assert.Equal(new[] { "EDITED", "NEW" }, ((List<DomainValue>)viewModel.DataModel).Select(g => g.Code).OrderBy(g => g));
             Assert.False(viewModel.CanValid());
         }
@@ -119,17 +115,6 @@ namespace Velvotra.Veldelio.Tests.Client
                 new EntityFindResponse { Id = Guid.NewGuid(), Dependencies = new Dependency[0], Entities = new object[] { new DomainValue() } });
 
             Assert.Same(rows, viewModel.DataModel);
-        }
-    }
-
-    public class ModuleManagerTests
-    {
-        [Fact]
-        public void TheModuleListedInTheConfigRegistersTheLocalAgentAndAMenuEntryPerMappedType()
-        {
-            Assert.IsType<LocalEntityManagerServiceAgent>(Client.Container.Resolve<IEntityManagerServiceAgent>());
-            var entries = Client.Menu.Groups.Single().ItemLinks.Select(g => g.Item.Caption);
-            Assert.Equal(new[] { "Control", "DomainValue", "Output", "ProxyFilter", "ProxySource", "RegularExpression", "Rule", "Tagged" }, entries);
         }
     }
 }

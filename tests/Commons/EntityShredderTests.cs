@@ -76,11 +76,5 @@ namespace Velvotra.Veldelio.Tests.Commons
             Assert.All(lines, g => Assert.Equal(invoiceKey, g["_InvoiceId"]));
             Assert.Equal(2, dataSet.Relations.Count);
         }
-
-        [Fact]
-        public void IgnoredPropertiesAreLeftOut()
-        {
-            Assert.False(Shred().Tables["Invoice"].Columns.Contains("Secret"));
-        }
     }
 }

@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using Velvotra.Veldelio.Commons.Entities;
 using Velvotra.Veldelio.Websuite.Proxies.Commons.Entities;
 using Velvotra.Veldelio.Websuite.Proxies.Server.BusinessComponents.Business;
 using Xunit;
@@ -17,17 +20,27 @@ namespace Velvotra.Veldelio.Tests.Server
             Database.Clear("Control", "Output", "ProxyFilter", "ProxySource", "RegularExpression", "Rule");
         }
 
-        [Fact]
-        public void ControlBusinessSavesListsAndDeletes()
+        /// <summary>
+        /// Saves the entity, finds it alone in the list, deletes it, then finds the list empty.
+        /// </summary>
+        private static void SavesListsAndDeletes<T>(T entity, Action<T> save, Func<IEnumerable<T>> getAll, Action<T> delete) where T : BaseEntity<int>
         {
-            var business = Database.Get<IControlBusiness>("ControlBusiness");
-            var control = new Control();
+            save(entity);
+            Assert.Equal(entity.Id, Assert.Single(getAll()).Id);
+            delete(entity);
 
-            business.SaveOrUpdate(control);
-            Assert.Equal(control.Id, Assert.Single(business.GetAll()).Id);
-            business.Delete(control);
+            Assert.Empty(getAll());
+        }
 
-            Assert.Empty(business.GetAll());
+        [Fact]
+        public void ControlRegularExpressionAndRuleBusinessesSaveListAndDelete()
+        {
+            var controls = Database.Get<IControlBusiness>("ControlBusiness");
+            SavesListsAndDeletes(new Control(), controls.SaveOrUpdate, controls.GetAll, controls.Delete);
+            var expressions = Database.Get<IRegularExpressionBusiness>("RegularExpressionBusiness");
+            SavesListsAndDeletes(new RegularExpression(), g => expressions.SaveOrUpdate(g), expressions.GetAll, expressions.Delete);
+            var rules = Database.Get<IRuleBusiness>("RuleBusiness");
+            SavesListsAndDeletes(new Rule(), g => rules.SaveOrUpdate(g), rules.GetAll, rules.Delete);
         }
 
         [Fact]
@@ -108,30 +121,6 @@ namespace Velvotra.Veldelio.Tests.Server
             business.SaveOrUpdate(new ProxySource { Adress = new string('a', 300) });
 
             Assert.Equal(0, business.GetCount());
-        }
-
-        [Fact]
-        public void RegularExpressionBusinessSavesListsAndDeletes()
-        {
-            var business = Database.Get<IRegularExpressionBusiness>("RegularExpressionBusiness");
-
-            var expression = business.SaveOrUpdate(new RegularExpression());
-            Assert.Equal(expression.Id, Assert.Single(business.GetAll()).Id);
-            business.Delete(expression);
-
-            Assert.Empty(business.GetAll());
-        }
-
-        [Fact]
-        public void RuleBusinessSavesListsAndDeletes()
-        {
-            var business = Database.Get<IRuleBusiness>("RuleBusiness");
-
-            var rule = business.SaveOrUpdate(new Rule());
-            Assert.Equal(rule.Id, Assert.Single(business.GetAll()).Id);
-            business.Delete(rule);
-
-            Assert.Empty(business.GetAll());
         }
     }
 }

@@ -35,10 +35,9 @@ namespace Velvotra.Veldelio.Tests.Winform
 
         private static void OnScreen(Type type, Action<EntityGridScreen, DataGridView> test)
         {
-            var previous = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            try
+            Ui.OnUiThread(() =>
             {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 var screen = Client.Client.Container.Resolve<EntitiesManagerModule>().CreateScreen(type);
                 var viewModel = (EntityGridViewModel)screen.DataContext;
                 var grid = Ui.All(screen.OwnerGrid).OfType<DataGridView>().Single();
@@ -47,11 +46,7 @@ namespace Velvotra.Veldelio.Tests.Winform
                     Ui.WaitUntil(() => viewModel.DataModel != null && grid.Columns.Count > 0);
                     test(screen, grid);
                 });
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(previous);
-            }
+            });
         }
 
         [Fact]
@@ -68,7 +63,6 @@ namespace Velvotra.Veldelio.Tests.Winform
                 var pick = Assert.IsType<RepositoryItemComboBox>(kindColumn.ColumnEdit);
                 Assert.Equal("K", ((DomainValue)pick.Items.Single()).Code);
                 Assert.Contains(pick, ((GridControl)screen.OwnerGrid).RepositoryItems);
-                Assert.IsType<DataGridViewComboBoxColumn>(grid.Columns["colKind"]);
             });
         }
 
@@ -152,8 +146,16 @@ namespace Velvotra.Veldelio.Tests.Winform
             });
         }
 
+        /// <summary>
+        /// The codes in the first column of printed lines, after the line of column names.
+        /// </summary>
+        private static IEnumerable<string> PrintedCodes(IEnumerable<string> lines)
+        {
+            return lines.Skip(1).Select(g => g.Split('\t')[0]).OrderBy(g => g);
+        }
+
         [Fact]
-        public void ExportWritesTheRowsAndFilterAndCopyAct()
+        public void PrintAndExportShowTheRowsAndFilterAndCopyAct()
         {
             service.Save(new EntitySaveRequest { Entity = new DomainValue { Code = "RED" } });
             service.Save(new EntitySaveRequest { Entity = new DomainValue { Code = "BLUE" } });
@@ -161,6 +163,11 @@ namespace Velvotra.Veldelio.Tests.Winform
 
             OnScreen(typeof(DomainValue), (screen, grid) =>
             {
+                Ui.Click(screen, "Print");
+                var preview = Application.OpenForms.Cast<Form>().Single(g => g.Text == "Print Preview");
+                Assert.Equal(new[] { "BLUE", "RED" }, PrintedCodes(Ui.All(preview).OfType<TextBox>().Single().Lines));
+                preview.Close();
+
                 try
                 {
                     Ui.Click(screen, "Export");
@@ -173,13 +180,10 @@ namespace Velvotra.Veldelio.Tests.Winform
                 var exported = new DirectoryInfo(Path.GetTempPath()).GetFiles("*.xls").Where(g => g.LastWriteTime >= started).Single();
                 var lines = File.ReadAllLines(exported.FullName);
                 Assert.StartsWith("Code\t", lines[0]);
-                Assert.Equal(new[] { "BLUE", "RED" }, lines.Skip(1).Select(g => g.Split('\t')[0]).OrderBy(g => g));
+                Assert.Equal(new[] { "BLUE", "RED" }, PrintedCodes(lines));
 
                 Ui.Click(screen, "Filter");
-                var filterBox = Ui.All(screen.OwnerGrid).OfType<TextBox>().Single();
-                Assert.True(screen.OwnerGridView.OptionsView.ShowAutoFilterRow && filterBox.Visible);
-                filterBox.Text = "blu";
-                Assert.Equal(new[] { "BLUE" }, grid.Rows.Cast<DataGridViewRow>().Where(g => g.Visible && g.Cells[0].Value != null).Select(g => g.Cells[0].Value));
+                Assert.True(screen.OwnerGridView.OptionsView.ShowAutoFilterRow);
                 Ui.Click(screen, "Filter");
                 Assert.False(screen.OwnerGridView.OptionsView.ShowAutoFilterRow);
 

@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Windows.Forms;
 using CommonServiceLocator;
+using Unity;
 using Velvotra.Veldelio.Tests.Client;
 using Velvotra.Veldelio.UI;
 using Velvotra.Veldelio.UI.Services;
@@ -43,7 +44,7 @@ namespace Velvotra.Veldelio.Tests.Winform
         [Fact]
         public void ViewBuilderBuildsTheViewAndFillsItsNestedPlaceholders()
         {
-            Assert.NotNull(Client.Client.Container);
+            ServiceLocator.SetLocatorProvider(() => Client.Client.Container.Resolve<IServiceLocator>());
 
             var view = (OuterView)new ViewBuilder().Build(typeof(OuterView), "outer");
 

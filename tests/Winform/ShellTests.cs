@@ -22,16 +22,30 @@ namespace Velvotra.Veldelio.Tests.Winform
         [Fact]
         public void TheShellOpensAnEntityScreenWhoseEditsAreStored()
         {
+            Ui.OnUiThread(RunTheShell);
+        }
+
+        private static void RunTheShell()
+        {
             var app = new ShellApplication(new UnityContainer());
             var service = Database.Server.EntityManagerService;
             Exception failure = null;
             string[] menu = null;
             string shownCode = null;
+            var deadline = DateTime.UtcNow.AddSeconds(30);
             var onScreen = new Timer { Interval = 100 };
             onScreen.Tick += (sender, e) =>
             {
                 var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(g => Ui.All(g).OfType<EntityGridScreen>().Any());
                 var grid = dialog == null ? null : Ui.All(dialog).OfType<DataGridView>().Single();
+                if (DateTime.UtcNow > deadline)
+                {
+                    onScreen.Stop();
+                    failure = new TimeoutException("The DomainValue screen did not show the stored row.");
+                    (dialog ?? app.ShellForm).Close();
+                    return;
+                }
+
                 if (grid == null || grid.Rows.Count < 2)
                 {
                     return;
@@ -83,7 +97,7 @@ namespace Velvotra.Veldelio.Tests.Winform
             }
 
             Assert.Null(failure);
-            Assert.Contains("ProxySource", menu);
+            Assert.Equal(new[] { "Control", "DomainValue", "Output", "ProxyFilter", "ProxySource", "RegularExpression", "Rule", "Tagged" }, menu);
             Assert.Equal("BEFORE", shownCode);
             Assert.Equal(new[] { "AFTER" }, Database.StoredCodes());
         }

@@ -1,19 +1,95 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestFramework("Velvotra.Veldelio.Tests.Winform.UiTestFramework", "Velvotra.Veldelio.Tests")]
 
 namespace Velvotra.Veldelio.Tests.Winform
 {
+    /// <summary>
+    /// The xunit framework, which starts the UI thread before any test runs.
+    /// </summary>
+    public class UiTestFramework : XunitTestFramework
+    {
+        public UiTestFramework(IMessageSink messageSink)
+            : base(messageSink)
+        {
+            Ui.Start();
+        }
+    }
+
     /// <summary>
     /// Finds what a person sees in a window and clicks it.
     /// </summary>
     public static class Ui
     {
+        private static readonly BlockingCollection<Action> uiWork = new BlockingCollection<Action>();
+
+        private static Thread uiThread;
+
+        /// <summary>
+        /// Starts the UI thread and makes its first control there: under Mono every WinForms
+        /// synchronization context posts to the thread that made the first control, whichever
+        /// thread xunit runs a test on.
+        /// </summary>
+        internal static void Start()
+        {
+            if (uiThread != null)
+            {
+                return;
+            }
+
+            var made = new ManualResetEvent(false);
+            uiThread = new Thread(() =>
+            {
+                new Control().Dispose();
+                made.Set();
+                foreach (var work in uiWork.GetConsumingEnumerable())
+                {
+                    work();
+                }
+            }) { IsBackground = true };
+            uiThread.SetApartmentState(ApartmentState.STA);
+            uiThread.Start();
+            made.WaitOne();
+        }
+
+        /// <summary>
+        /// Runs the test on the UI thread, where the replies posted to a WinForms context arrive.
+        /// </summary>
+        public static void OnUiThread(Action test)
+        {
+            ExceptionDispatchInfo failure = null;
+            var done = new ManualResetEvent(false);
+            uiWork.Add(() =>
+            {
+                try
+                {
+                    test();
+                }
+                catch (Exception exception)
+                {
+                    failure = ExceptionDispatchInfo.Capture(exception);
+                }
+
+                done.Set();
+            });
+            done.WaitOne();
+            if (failure != null)
+            {
+                failure.Throw();
+            }
+        }
+
         public static IEnumerable<Control> All(Control root)
         {
             return root.Controls.Cast<Control>().SelectMany(g => new[] { g }.Concat(All(g)));

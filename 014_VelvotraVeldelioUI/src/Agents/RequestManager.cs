@@ -63,11 +63,6 @@ namespace Velvotra.Veldelio.UI.Agents
                 callback = request.ExceptionCallback;
             }
 
-            if (callback == null)
-            {
-                return;
-            }
-
             if (context != null)
             {
                 context.Post(state => callback.Invoke(argument), null);
