@@ -369,12 +369,17 @@ namespace DevExpress.XtraBars
         public string Name { get; set; }
 
         /// <summary>
-        /// The menu last shown, until the next ShowPopup.
+        /// The menu last shown, until the next ShowPopup, which closes it: the popup is shown once.
         /// </summary>
         internal ContextMenuStrip Menu { get; private set; }
 
         public void ShowPopup(BarManager manager, Point screenPoint)
         {
+            if (Menu != null)
+            {
+                Menu.Close();
+            }
+
             Menu = new ContextMenuStrip();
             LinksPersistInfo.Fill(Menu.Items);
             Menu.Show(screenPoint);

@@ -489,6 +489,15 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
         }
 
+        public void UnselectRow(int rowHandle)
+        {
+            var row = Row(rowHandle);
+            if (row != null)
+            {
+                row.Selected = false;
+            }
+        }
+
         public bool IsNewItemRow(int rowHandle)
         {
             return rowHandle == GridControl.NewItemRowHandle;

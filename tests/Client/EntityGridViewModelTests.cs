@@ -113,8 +113,13 @@ namespace Velvotra.Veldelio.Tests.Client
 
             Client.EventAggregator.GetTopic<EntityFindResponse>(Agent.TOPIC_ENTITYMANAGERSERVICEAGENT_FIND_RETURN).Publish(
                 new EntityFindResponse { Id = Guid.NewGuid(), Dependencies = new Dependency[0], Entities = new object[] { new DomainValue() } });
+            viewModel.Current = new DomainValue { Code = "PENDING" };
+            viewModel.Add();
+            Client.EventAggregator.GetTopic<EntitiesSaveAllResponse>(Agent.TOPIC_ENTITYMANAGERSERVICEAGENT_SAVEALL_RETURN).Publish(
+                new EntitiesSaveAllResponse { Id = Guid.NewGuid() });
 
             Assert.Same(rows, viewModel.DataModel);
+            Assert.True(viewModel.CanValid());
         }
     }
 }

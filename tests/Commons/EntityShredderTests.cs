@@ -27,6 +27,16 @@ namespace Velvotra.Veldelio.Tests.Commons
             public string Name { get; set; }
         }
 
+        public class CreditNote : Invoice
+        {
+            public string Reason { get; set; }
+        }
+
+        public class VipCustomer : Customer
+        {
+            public int Level { get; set; }
+        }
+
         public class Line : IEntity
         {
             public decimal Amount { get; set; }
@@ -75,6 +85,17 @@ namespace Velvotra.Veldelio.Tests.Commons
             Assert.Equal(new object[] { 1m, 2m }, lines.Select(g => g["Amount"]));
             Assert.All(lines, g => Assert.Equal(invoiceKey, g["_InvoiceId"]));
             Assert.Equal(2, dataSet.Relations.Count);
+        }
+
+        [Fact]
+        public void ADerivedInstanceFillsTheColumnsOfItsDeclaredType()
+        {
+            Invoice invoice = new CreditNote { Number = "A1", Reason = "refund", Customer = new VipCustomer { Name = "ACME", Level = 1 } };
+
+            var dataSet = EntityShredder.ToDataSet(invoice);
+
+            Assert.Equal("A1", Assert.Single(dataSet.Tables["Invoice"].Rows.Cast<DataRow>())["Number"]);
+            Assert.Equal("ACME", Assert.Single(dataSet.Tables["Customer"].Rows.Cast<DataRow>())["Name"]);
         }
     }
 }

@@ -46,6 +46,17 @@ namespace Velvotra.Veldelio.Tests.Server
             }
         }
 
+        /// <summary>
+        /// The connections open to the tests' database.
+        /// </summary>
+        public static int Connections()
+        {
+            using (var session = Server.SessionFactory.OpenSession())
+            {
+                return Convert.ToInt32(session.CreateSQLQuery("select count(*) from pg_stat_activity where datname = current_database()").UniqueResult());
+            }
+        }
+
         public static int Count(string entityName)
         {
             using (var session = Server.SessionFactory.OpenSession())

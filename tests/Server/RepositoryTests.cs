@@ -54,6 +54,28 @@ namespace Velvotra.Veldelio.Tests.Server
             Assert.Same(Database.Get<object>("RegularExpressionRepository"), manager.Get<IRegularExpressionRepository>());
             Assert.Same(Database.Get<object>("RuleRepository"), manager.Get<IRuleRepository>());
             Assert.Null(manager.Get<IEntityManagerRepository>());
+
+            // A repository with two repository interfaces and another interface is found by each.
+            var twoInterfaces = new TwoInterfacesRepository();
+            var own = new RepositoryManager();
+            own.PostProcessBeforeInitialization(twoInterfaces, "TwoInterfacesRepository");
+            Assert.Same(twoInterfaces, own.Get<IFirstRepository>());
+            Assert.Same(twoInterfaces, own.Get<ISecondRepository>());
+        }
+
+        public interface IFirstRepository : IRepository
+        {
+        }
+
+        public interface ISecondRepository : IRepository
+        {
+        }
+
+        private class TwoInterfacesRepository : IFirstRepository, ISecondRepository, System.IDisposable
+        {
+            public void Dispose()
+            {
+            }
         }
 
         [Fact]
@@ -63,11 +85,20 @@ namespace Velvotra.Veldelio.Tests.Server
             var repository = new NHibernateRepository<Tagged> { SessionFactory = Database.Server.SessionFactory };
             repository.Save(new Tagged { Tags = new[] { "red", "green" } });
             repository.Save(new Tagged());
+            repository.Save(new Tagged { Tags = new[] { "", "blue" } });
+            repository.Save(new Tagged { Tags = new string[0] });
 
-            var tags = repository.GetAll().OrderBy(g => g.Id).Select(g => g.Tags).ToList();
+            var loaded = repository.GetAll().OrderBy(g => g.Id).ToList();
+            var tags = loaded.Select(g => g.Tags).ToList();
 
             Assert.Equal(new[] { "red", "green" }, tags[0]);
             Assert.Null(tags[1]);
+            Assert.Equal(new[] { "", "blue" }, tags[2]);
+            Assert.Empty(tags[3]);
+            // A loaded list takes new items.
+            tags[0].Add("blue");
+            repository.Update(loaded[0]);
+            Assert.Equal(new[] { "red", "green", "blue" }, repository.GetAll().OrderBy(g => g.Id).First().Tags);
         }
     }
 }

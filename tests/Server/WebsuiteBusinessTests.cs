@@ -109,16 +109,25 @@ namespace Velvotra.Veldelio.Tests.Server
             business.Delete(first, true);
             Assert.Equal(second.Id, Assert.Single(business.GetAll()).Id);
             business.Delete(second, false);
-
             Assert.Equal(0, business.GetCount());
+
+            // Each stateless delete gives its connection back, so further ones open no more.
+            var sources = Enumerable.Range(0, 3).Select(g => new ProxySource()).ToList();
+            sources.ForEach(business.SaveOrUpdate);
+            business.Delete(sources[0], true);
+            var connections = Database.Connections();
+            business.Delete(sources[1], true);
+            business.Delete(sources[2], true);
+
+            Assert.Equal(connections, Database.Connections());
         }
 
         [Fact]
-        public void ProxySourceBusinessSwallowsAFailedSave()
+        public void ProxySourceBusinessPassesOnAFailedSave()
         {
             var business = Database.Get<IProxySourceBusiness>("ProxySourceBusiness");
 
-            business.SaveOrUpdate(new ProxySource { Adress = new string('a', 300) });
+            Assert.NotNull(Record.Exception(() => business.SaveOrUpdate(new ProxySource { Adress = new string('a', 300) })));
 
             Assert.Equal(0, business.GetCount());
         }

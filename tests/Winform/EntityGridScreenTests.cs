@@ -121,6 +121,48 @@ namespace Velvotra.Veldelio.Tests.Winform
             Assert.Equal(new[] { "A" }, Database.StoredCodes());
         }
 
+        private class RefusingDeleteViewModel : EntityGridViewModel
+        {
+            public override void Delete()
+            {
+                throw new InvalidOperationException("Refused");
+            }
+        }
+
+        [Fact]
+        public void FocusMovesBeforeTheViewModelComesAndARowItRefusesToDeleteStays()
+        {
+            Ui.OnUiThread(() =>
+            {
+                var screen = new EntityGridScreen();
+                ((GridControl)screen.OwnerGrid).DataSource = new List<DomainValue> { new DomainValue { Code = "A" }, new DomainValue { Code = "B" } };
+                Ui.InForm(screen, form =>
+                {
+                    var grid = Ui.All(screen.OwnerGrid).OfType<DataGridView>().Single();
+                    grid.CurrentCell = grid.Rows[1].Cells[0];
+                    Assert.Equal(1, screen.OwnerGridView.FocusedRowHandle);
+
+                    screen.DataContext = new RefusingDeleteViewModel();
+                    var messages = 0;
+                    var closer = new System.Windows.Forms.Timer { Interval = 100 };
+                    closer.Tick += (sender, e) =>
+                    {
+                        foreach (var shown in Application.OpenForms.Cast<Form>().Where(g => g.Modal).ToList())
+                        {
+                            messages++;
+                            shown.Close();
+                        }
+                    };
+                    closer.Start();
+                    Ui.Click(screen, "Delete");
+                    closer.Stop();
+
+                    Assert.Equal(1, messages);
+                    Assert.Equal(2, screen.OwnerGridView.RowCount);
+                });
+            });
+        }
+
         [Fact]
         public void EditingFollowsEditableInsertableAndRemovable()
         {
@@ -190,6 +232,8 @@ namespace Velvotra.Veldelio.Tests.Winform
                 grid.Rows[0].Selected = true;
                 grid.Rows[1].Selected = true;
                 Ui.Mouse(grid, "OnMouseUp", MouseButtons.Left, 0, 0);
+                Assert.Null(Ui.Popup(screen));
+                Ui.Mouse(grid, "OnMouseUp", MouseButtons.Right, 0, 0);
                 Ui.PopupItem(screen, "Copy").PerformClick();
                 Assert.Equal(2, Clipboard.GetText().Split('\n').Length);
                 Ui.Mouse(grid, "OnCellMouseClick", MouseButtons.Right, 1, 0);

@@ -125,9 +125,9 @@ namespace Velvotra.Veldelio.Tests.Winform
         }
 
         /// <summary>
-        /// The item of that text in the popup menu the view showed last.
+        /// The popup menu the view showed last, or null.
         /// </summary>
-        public static ToolStripItem PopupItem(Control view, string text)
+        public static ContextMenuStrip Popup(Control view)
         {
             var type = view.GetType();
             while (type.GetField("popupMenu", BindingFlags.Instance | BindingFlags.NonPublic) == null)
@@ -136,8 +136,15 @@ namespace Velvotra.Veldelio.Tests.Winform
             }
 
             var popupMenu = type.GetField("popupMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-            var menu = (ContextMenuStrip)popupMenu.GetType().GetProperty("Menu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(popupMenu, null);
-            return Items(menu.Items).Single(g => g.Text == text);
+            return (ContextMenuStrip)popupMenu.GetType().GetProperty("Menu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(popupMenu, null);
+        }
+
+        /// <summary>
+        /// The item of that text in the popup menu the view showed last.
+        /// </summary>
+        public static ToolStripItem PopupItem(Control view, string text)
+        {
+            return Items(Popup(view).Items).Single(g => g.Text == text);
         }
 
         /// <summary>

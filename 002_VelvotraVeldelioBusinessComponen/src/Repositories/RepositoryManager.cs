@@ -64,14 +64,16 @@ namespace Velvotra.Veldelio.BusinessComponents.Repositories
         {
             if (instance is IRepository)
             {
-                // The key is the most derived interface, one that no other interface of the type
-                // extends (IControlRepository, not IRepository), whatever the GetInterfaces order.
+                // The keys are the most derived repository interfaces, those that no other interface
+                // of the type extends (IControlRepository, not IRepository), whatever the
+                // GetInterfaces order; a repository with several is registered under each.
                 var allInterfaces = instance.GetType().GetInterfaces();
-                var interfaces = allInterfaces.Where(g => !allInterfaces.Any(other => other != g && g.IsAssignableFrom(other))).ToArray();
+                var interfaces = allInterfaces.Where(g => typeof(IRepository).IsAssignableFrom(g) && !allInterfaces.Any(other => other != g && g.IsAssignableFrom(other))).ToArray();
                 // Dictionary.Add throws ArgumentException when two repositories resolve to the
                 // same key.
                 if (interfaces != null && interfaces.Length > 0)
-                    this.instances.Add(interfaces[interfaces.Length - 1].Name, instance);
+                    foreach (var repositoryInterface in interfaces)
+                        this.instances.Add(repositoryInterface.Name, instance);
                 else this.instances.Add(name, instance);
             }
 

@@ -65,8 +65,7 @@ namespace Velvotra.Veldelio.BusinessComponents.UserTypes
 
             for (var i = 0; i < valueX.Count; i++)
             {
-                // A null element in x throws NullReferenceException here.
-                if (!valueX[i].Equals(valueY[i]))
+                if (!string.Equals(valueX[i], valueY[i]))
                 {
                     return false;
                 }
@@ -100,10 +99,10 @@ namespace Velvotra.Veldelio.BusinessComponents.UserTypes
 
             if (values != null)
             {
-                // Splitting returns a string array, not the List that DeepCopy produces; an empty
-                // column gives one empty element.
-                var splitedArray = values.Split(',');
-                var result = splitedArray.Select(g => g).ToArray();
+                // A List, as DeepCopy produces, so items can be added; an empty column gives an
+                // empty list.
+                var splitedArray = values.Length == 0 ? new string[0] : values.Split(',');
+                var result = splitedArray.Select(g => g).ToList();
                 return result;
             }
 
@@ -125,9 +124,7 @@ namespace Velvotra.Veldelio.BusinessComponents.UserTypes
                 // A non-null value that is not an IList<string> leaves the parameter unset.
                 if (valueIdList != null)
                 {
-                    // The separator is skipped while the running text is empty, so leading empty
-                    // items are lost: ["", "a"] stores "a".
-                    var concatId = valueIdList.Aggregate(string.Empty, (current, item) => current + ((string.IsNullOrEmpty(current) ? string.Empty : ",") + item));
+                    var concatId = string.Join(",", valueIdList);
                     parameter.Value = concatId;
                 }
             }
@@ -151,15 +148,15 @@ namespace Velvotra.Veldelio.BusinessComponents.UserTypes
         }
 
         /// <summary>
-        /// Reverses Disassemble: the cached comma-joined string is split back into an array.
+        /// Reverses Disassemble: the cached comma-joined string is split back into a list.
         /// </summary>
         public object Assemble(object cached, object owner)
         {
             var values = cached as string;
             if (values != null)
             {
-                var splitedArray = values.Split(',');
-                var result = splitedArray.Select(g => g).ToArray();
+                var splitedArray = values.Length == 0 ? new string[0] : values.Split(',');
+                var result = splitedArray.Select(g => g).ToList();
                 return result;
             }
 
@@ -171,7 +168,7 @@ namespace Velvotra.Veldelio.BusinessComponents.UserTypes
             var valueIdList = value as IList<string>;
             if (valueIdList != null)
             {
-                return valueIdList.Aggregate(string.Empty, (current, item) => current + ((string.IsNullOrEmpty(current) ? string.Empty : ",") + item));
+                return string.Join(",", valueIdList);
             }
 
             return null;

@@ -182,10 +182,10 @@ namespace Velvotra.Veldelio.EntitiesManagers.Presentation.ViewModels
             EventAggregator.GetTopic<EntitiesSaveAllResponse>("topic://EntityManagerServiceAgent/SaveAllReturn").
                 Subscribe((response) =>
                 {
+                    if (!Release(response.Id)) return;
                     deletedObject.Clear();
                     insertedObject.Clear();
                     updatedObject.Clear();
-                    if (!Release(response.Id)) return;
                     Refresh();
                 });
         }

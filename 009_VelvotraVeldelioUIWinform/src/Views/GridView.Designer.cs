@@ -73,7 +73,7 @@ namespace Velvotra.Veldelio.UI.Winform.Views {
             this.stopBarButtonItem,
             this.optionBarButtonItem,
             this.enableBarButtonItem});
-            this.barManager.MaxItemId = 11;
+            this.barManager.MaxItemId = 15;
             // 
             // bar
             // 

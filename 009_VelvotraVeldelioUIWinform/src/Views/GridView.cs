@@ -349,10 +349,9 @@ namespace Velvotra.Veldelio.UI.Winform.Views {
             // grid; OwnerGrid must be set first.
             printableComponentLink.Component = OwnerGrid;
             printableComponentLink.CreateDocument();
-            // GetTempFileName creates an empty temp file. Appending ".xls" yields a second name,
-            // for example "tmp3F.tmp" becomes "tmp3F.tmp.xls", and that second file is the one
+            // A random name in the temp folder, for example "x1b2c3d4.e5f.xls", is the file
             // written.
-            var path = System.IO.Path.GetTempFileName() + ".xls";
+            var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName() + ".xls");
             if (!string.IsNullOrEmpty(path)) {
                 printingSystem.ExportToXls(path, new XlsExportOptions(TextExportMode.Value, true, false, true, false));
 

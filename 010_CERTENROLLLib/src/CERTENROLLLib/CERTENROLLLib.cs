@@ -24,6 +24,11 @@ namespace CERTENROLLLib {
     public interface IX500DistinguishedName {
         
         /// <summary>
+        /// Holds the slot of Decode, the first member, which this program does not call.
+        /// </summary>
+        void _VtblGap1_1();
+        
+        /// <summary>
         /// NameFlags defaults to NONE when a caller passes only the name string.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(1610743809)]

@@ -22,8 +22,8 @@ namespace Velvotra.Veldelio.Websuite.Proxies.Server.BusinessComponents.Business
 	}
 
 	/// <summary>
-	/// Pass-through to the source repository, except that SaveOrUpdate catches failures and Delete
-	/// picks the session type.
+	/// Pass-through to the source repository, except that SaveOrUpdate commits after a failure and
+	/// Delete picks the session type.
 	/// </summary>
 	public class ProxySourceBusiness : BaseBusiness, IProxySourceBusiness
 	{
@@ -60,8 +60,7 @@ namespace Velvotra.Veldelio.Websuite.Proxies.Server.BusinessComponents.Business
         }
 
         /// <summary>
-        /// Any exception from the save is swallowed and a commit is attempted instead, so callers
-        /// never see a failed save.
+        /// After a failed save a commit is attempted, then the exception goes on to the caller.
         /// </summary>
         public void SaveOrUpdate(ProxySource proxySource)
         {
@@ -72,6 +71,7 @@ namespace Velvotra.Veldelio.Websuite.Proxies.Server.BusinessComponents.Business
             catch (Exception)
             {
                 RepositoryManager.Get<IProxySourceRepository>().Commit();
+                throw;
             }
         }
 

@@ -47,14 +47,14 @@ namespace Velvotra.Veldelio.Websuite.Proxies.Server.BusinessComponents.Repositor
 
         /// <summary>
         /// Opens a new stateless session from the factory and deletes through it, bypassing the
-        /// session passed to Execute.
+        /// session passed to Execute; the stateless session and its connection are then closed.
         /// </summary>
         public void StateLessDelete(ProxySource proxySource)
         {
             Execute(session =>
             {
-                IStatelessSession statelessSession = this.SessionFactory.OpenStatelessSession();
-                statelessSession.Delete(proxySource);
+                using (IStatelessSession statelessSession = this.SessionFactory.OpenStatelessSession())
+                    statelessSession.Delete(proxySource);
             });
         }
 

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using System.Runtime.Serialization;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
@@ -10,7 +12,8 @@ namespace Velvotra.Veldelio.Communication.Description
 {
     /// <summary>
     /// Carries an operation's messages with the NetDataContractSerializer, so .NET types (object
-    /// arrays, Type, entities) travel with their full type information on both sides.
+    /// arrays, Type, entities) travel with their full type information on both sides; reading
+    /// binds only the types that these messages carry.
     /// </summary>
     [AttributeUsage(AttributeTargets.Method)]
     public class UseNetDataContractSerializerAttribute : Attribute, IOperationBehavior
@@ -61,12 +64,53 @@ namespace Velvotra.Veldelio.Communication.Description
 
             public override XmlObjectSerializer CreateSerializer(Type type, string name, string ns, IList<Type> knownTypes)
             {
-                return new NetDataContractSerializer(name, ns);
+                return new NetDataContractSerializer(name, ns) { Binder = new MessageTypeBinder() };
             }
 
             public override XmlObjectSerializer CreateSerializer(Type type, XmlDictionaryString name, XmlDictionaryString ns, IList<Type> knownTypes)
             {
-                return new NetDataContractSerializer(name, ns);
+                return new NetDataContractSerializer(name, ns) { Binder = new MessageTypeBinder() };
+            }
+        }
+
+        /// <summary>
+        /// Binds this program's own types and, of the framework's, primitives, enums, arrays and the
+        /// listed types that the messages hold; any other type named in a message is refused.
+        /// </summary>
+        private class MessageTypeBinder : SerializationBinder
+        {
+            private static readonly Type[] FrameworkTypes =
+            {
+                typeof(object), typeof(string), typeof(decimal), typeof(DateTime), typeof(Guid), typeof(TimeSpan),
+                typeof(CultureInfo), typeof(List<>), typeof(Dictionary<,>), typeof(KeyValuePair<,>), typeof(Nullable<>),
+                EqualityComparer<string>.Default.GetType().GetGenericTypeDefinition(),
+                typeof(Type).Assembly.GetType("System.UnitySerializationHolder")
+            };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = Type.GetType(typeName + ", " + assemblyName, false) ?? Type.GetType(typeName, false);
+                if (type == null || !IsMessageType(type))
+                {
+                    throw new SerializationException(string.Format("The type {0}, {1} is not one that these messages carry.", typeName, assemblyName));
+                }
+
+                return type;
+            }
+
+            private static bool IsMessageType(Type type)
+            {
+                if (type.HasElementType)
+                {
+                    return IsMessageType(type.GetElementType());
+                }
+
+                if (type.IsGenericType && !type.IsGenericTypeDefinition)
+                {
+                    return IsMessageType(type.GetGenericTypeDefinition()) && type.GetGenericArguments().All(IsMessageType);
+                }
+
+                return type.IsPrimitive || type.IsEnum || type.Assembly.GetName().Name.StartsWith("Velvotra.Veldelio") || FrameworkTypes.Contains(type);
             }
         }
     }

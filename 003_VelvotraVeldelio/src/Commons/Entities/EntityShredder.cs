@@ -19,15 +19,15 @@ namespace Velvotra.Veldelio.Commons.Entities
         private const BindingFlags shredderBindingFlags = BindingFlags.Instance | BindingFlags.Public;
 
         /// <summary>
-        /// The schema is built from T, but the root row goes into the table named after the runtime
-        /// type, so a derived instance finds no table unless its name matches.
+        /// The schema is built from T and the root row goes into T's table, so a derived instance
+        /// held as T fills the columns of T.
         /// </summary>
         public static DataSet ToDataSet<T>(T entity) where T:IEntity
         {
             DataSet dataSet = BuildDataSet(typeof (T));
             if (entity != null)
             {
-                DataTable entityDataTable = dataSet.Tables[entity.GetType().Name];
+                DataTable entityDataTable = dataSet.Tables[typeof(T).Name];
                 LoadData(dataSet, entityDataTable, entity, null, null);
             }
             return dataSet;
@@ -84,8 +84,9 @@ namespace Velvotra.Veldelio.Commons.Entities
             }
 
             // Single child entities are loaded first so that their generated key can be stored in
-            // this row's foreign key column before the row is added.
-            foreach(var propertyInfo in instance.GetType().GetProperties(BindingFlags.Instance|BindingFlags.Public).Where(g=>typeof(IEntity).IsAssignableFrom(g.PropertyType) && !IsFilter(g)).ToList())
+            // this row's foreign key column before the row is added. Properties of a derived type
+            // that the declared type's schema lacks are left out here and below.
+            foreach(var propertyInfo in instance.GetType().GetProperties(BindingFlags.Instance|BindingFlags.Public).Where(g=>typeof(IEntity).IsAssignableFrom(g.PropertyType) && !IsFilter(g) && dataTable.Columns.Contains("_" + g.Name + "Id")).ToList())
             {
                 object propertyValue = propertyInfo.GetValue(instance, null);
                 if (propertyValue != null)
@@ -100,7 +101,7 @@ namespace Velvotra.Veldelio.Commons.Entities
             }
 
             // The value is read twice when debug logging is on.
-            foreach (var systemPropertyInfo in instance.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public).Where(g=>g.PropertyType.IsSystemType() && !g.PropertyType.IsList() && !IsFilter(g)).ToList())
+            foreach (var systemPropertyInfo in instance.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public).Where(g=>g.PropertyType.IsSystemType() && !g.PropertyType.IsList() && !IsFilter(g) && dataTable.Columns.Contains(g.Name)).ToList())
             {
                 values[dataTable.Columns.IndexOf(systemPropertyInfo.Name)] = systemPropertyInfo.GetValue(instance, null);
                 if (LOGGER.IsDebugEnabled)
@@ -112,7 +113,7 @@ namespace Velvotra.Veldelio.Commons.Entities
             // guidKey.
             dataTable.Rows.Add(values);
             
-            foreach(var propertyInfo in instance.GetType().GetProperties(BindingFlags.Instance|BindingFlags.Public).Where(g=>g.PropertyType.IsGenericList() && !IsFilter(g)).ToList())
+            foreach(var propertyInfo in instance.GetType().GetProperties(BindingFlags.Instance|BindingFlags.Public).Where(g=>g.PropertyType.IsGenericList() && !IsFilter(g) && dataSet.Tables.Contains(g.Name)).ToList())
             {
                 object genericListValue = propertyInfo.GetValue(instance, null);
                 if (genericListValue != null)

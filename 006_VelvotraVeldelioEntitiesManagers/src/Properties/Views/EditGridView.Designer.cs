@@ -47,7 +47,8 @@ namespace Velvotra.Veldelio.EntitiesManagers.Presentation.Properties.Views
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EditGridView));
-            this.barManager = new DevExpress.XtraBars.BarManager();
+            this.components = new System.ComponentModel.Container();
+            this.barManager = new DevExpress.XtraBars.BarManager(this.components);
             this.bar = new DevExpress.XtraBars.Bar();
             this.validBarButtonItem = new DevExpress.XtraBars.BarButtonItem();
             deleteBarButtonItem = new DevExpress.XtraBars.BarButtonItem();
@@ -60,9 +61,9 @@ namespace Velvotra.Veldelio.EntitiesManagers.Presentation.Properties.Views
             this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
             this.copyBarButtonItem = new DevExpress.XtraBars.BarButtonItem();
-            this.printableComponentLink = new DevExpress.XtraPrinting.PrintableComponentLink();
-            this.printingSystem = new DevExpress.XtraPrinting.PrintingSystem();
-            this.popupMenu = new DevExpress.XtraBars.PopupMenu();
+            this.printableComponentLink = new DevExpress.XtraPrinting.PrintableComponentLink(this.components);
+            this.printingSystem = new DevExpress.XtraPrinting.PrintingSystem(this.components);
+            this.popupMenu = new DevExpress.XtraBars.PopupMenu(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.bindingSource)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.barManager)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.printingSystem)).BeginInit();
@@ -80,7 +81,7 @@ namespace Velvotra.Veldelio.EntitiesManagers.Presentation.Properties.Views
             this.barManager.Form = this;
             this.barManager.Items.AddRange(new DevExpress.XtraBars.BarItem[] {
             this.validBarButtonItem,this.cancelBarButtonItem,deleteBarButtonItem, this.printBarButtonItem, this.exportBarButtonItem,this.copyBarButtonItem,this.filterBarButtonItem});
-            this.barManager.MaxItemId = 6;
+            this.barManager.MaxItemId = 15;
             // 
             // bar
             // 

@@ -83,9 +83,8 @@ namespace Velvotra.Veldelio.EntitiesManagers.Presentation.Properties.Views
                 gridView.FocusedRowChanged += (sender, e) =>
                     {
                         var gridViewModel = DataContext as EntityGridViewModel;
-                        // Unlike the RowCountChanged handler, this one does not check for a
-                        // missing view model before setting Current.
-                        gridViewModel.Current = GetSelectItem();
+                        if (gridViewModel != null)
+                            gridViewModel.Current = GetSelectItem();
                         UpdateToolBarStatus();
                     };
                 gridView.RowCountChanged += (sender, e) =>
@@ -161,10 +160,9 @@ namespace Velvotra.Veldelio.EntitiesManagers.Presentation.Properties.Views
             // current contents.
             printableComponentLink.Component = OwnerGrid;
             printableComponentLink.CreateDocument();
-            // GetTempFileName creates an empty file and returns its name; appending ".xls" gives a
-            // different path, which the export then writes and the shell opens with the program
-            // registered for that extension.
-            string tmpName = Path.GetTempFileName()+".xls";
+            // A random name in the temp folder, which the export writes and the shell opens with
+            // the program registered for that extension.
+            string tmpName = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xls");
             if (!String.IsNullOrEmpty(tmpName))
             {
                 printingSystem.ExportToXls(tmpName, new XlsExportOptions(TextExportMode.Value, true, false, true, false));
@@ -209,7 +207,7 @@ namespace Velvotra.Veldelio.EntitiesManagers.Presentation.Properties.Views
         private void OnGridViewMouseUp(object sender, MouseEventArgs e)
         {
             GridHitInfo hitInfo = gridView.CalcHitInfo(e.Location);
-            if (hitInfo.InRow)
+            if (hitInfo.InRow && e.Button == MouseButtons.Right)
             {
                 GridColumn col = hitInfo.Column;
                 if (col == null) return;
@@ -459,7 +457,7 @@ namespace Velvotra.Veldelio.EntitiesManagers.Presentation.Properties.Views
                 if (Removable)
                 {
                     gridView.OptionsBehavior.AllowDeleteRows = DefaultBoolean.True;
-                    cancelBarButtonItem.Enabled = true;
+                    deleteBarButtonItem.Enabled = true;
                 }
             }
         }
@@ -522,7 +520,8 @@ namespace Velvotra.Veldelio.EntitiesManagers.Presentation.Properties.Views
             }
 
             // Each selected row is made Current and deleted through the view model one at a time;
-            // a failure on one row shows its message and the loop goes on with the next row.
+            // a failure on one row shows its message, unselects that row so it stays in the grid,
+            // and the loop goes on with the next row.
             for (int i = 0; i < rows.Length; i++)
             {
                 try
@@ -534,10 +533,10 @@ namespace Velvotra.Veldelio.EntitiesManagers.Presentation.Properties.Views
                 catch (Exception ex)
                 {
                     XtraMessageBox.Show(ex.Message);
+                    gridView.UnselectRow(rows[i]);
                 }
             }
-            // The grid rows are removed after the loop whether or not every view-model delete
-            // succeeded.
+            // The rows still selected, those the view model deleted, are removed from the grid.
             gridView.DeleteSelectedRows();
         }
         #endregion
